@@ -4,7 +4,7 @@ using System.Linq;
 using System.Xml.Linq;
 using System.ComponentModel;
 using System.Threading;
-using static ExtraCalculations;
+using static SkySonde_Client.ExtraCalculations;
 using SkySonde_Client.WindDataModels;
 
 namespace SkySonde_Client

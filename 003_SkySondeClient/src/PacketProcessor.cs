@@ -612,11 +612,18 @@ namespace SkySonde_Client
                 SetTime(dateTime, elapsedUTCTime);
             }
 
-            switch (Properties.Settings.Default.radiosondeType)
+            try
             {
-                case "iMet-1": iMet1Parser.ParsePacket(dateTime, packetStr); break;
-                case "iMet-4": iMet1Parser.ParsePacket(dateTime, packetStr); break;
-                case "iMet-54": iMet54Parser.ParsePacket(dateTime, packetStr); break;
+                switch (Properties.Settings.Default.radiosondeType)
+                {
+                    case "iMet-1": iMet1Parser.ParsePacket(dateTime, packetStr); break;
+                    case "iMet-4": iMet1Parser.ParsePacket(dateTime, packetStr); break;
+                    case "iMet-54": iMet54Parser.ParsePacket(dateTime, packetStr); break;
+                }
+            }
+            catch (Exception ex)
+            {
+                ErrorStatusHandler.ReportError("Error while processing packet:\n\n" + ex.ToString());
             }
 
         }
@@ -1532,7 +1539,7 @@ namespace SkySonde_Client
                 pluginsSegment = sb.ToString();
             }
 
-            FileHelper.CSVWriter.WriteLine(csvOutputString + ascentProfileSegment + ozonesondeProfileSegment + hygrometerSegment + gpsProfileSegment + mirrorCalSegment + pluginsSegment);
+            FileHelper.CSVWriter.WriteLine(csvOutputString + hygrometerSegment + ascentProfileSegment + ozonesondeProfileSegment + gpsProfileSegment + mirrorCalSegment + pluginsSegment);
             FileHelper.CSVWriter.Flush();
         }
 

@@ -13,6 +13,14 @@ namespace SkySonde_Client
     {
     public static List<PluginBase> FullPluginList = null;
 
+    /// <summary>
+    /// The loaded plug-ins that are enabled, in load order; empty before LoadPlugins.
+    /// </summary>
+    public static List<PluginBase> EnabledPluginList
+      {
+      get { return FullPluginList == null ? new List<PluginBase>() : FullPluginList.Where(p => p.Enabled).ToList(); }
+      }
+
     private static List<Assembly> LoadedAssemblies = new List<Assembly>();
 
     /// <summary>
@@ -62,7 +70,7 @@ namespace SkySonde_Client
       // Load dll's in this path
       AppDomain.CurrentDomain.AssemblyResolve += FullPluginLibrary_AssemblyResolve;
       // Throws if the plugins folder is missing; this call is outside the try below.
-      string[] filenames = Directory.GetFiles(Application.StartupPath + "\\plugins", "*.dll");
+      string[] filenames = Directory.GetFiles(Path.Combine(Application.StartupPath, "plugins"), "*.dll");
 
       CheckFileExistsAndCopy("pluginOrder.xml");
 
@@ -109,6 +117,7 @@ namespace SkySonde_Client
             if (type.IsSubclassOf(typeof(PluginBase)))
               {
               PluginBase newPlugin = (PluginBase)Activator.CreateInstance(type);
+              newPlugin.ReoutputCSVMetadataAndRawconfig = FileHelper.ReoutputCSVMetadataAndRawconfig;
               FullPluginList.Add(newPlugin);
               break;
               }

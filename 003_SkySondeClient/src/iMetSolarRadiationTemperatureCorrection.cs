@@ -40,7 +40,7 @@ namespace SkySonde_Client
             // Set the working directory appropriately.
             // If it is set to the application directory, it will search for the table files relative to where the application resides,
             // which is where the table files must be stored.
-            Environment.CurrentDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase.Remove(0,8));
+            Environment.CurrentDirectory = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath);
 
             // 1D arrays - Tables 1-1 thru 1-3 in the algorithm reference under section 1.2.3 (page 8)
             Delta_TRef_Night = new Table1D("Table 1-1.txt");  // reference temp correction only applies to day not night

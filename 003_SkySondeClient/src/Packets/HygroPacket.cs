@@ -1,7 +1,6 @@
 using System;
 
 using MathNet.Numerics.LinearAlgebra.Double;
-using MathNet.Numerics.LinearAlgebra.Generic;
 using SkySonde_Client.Properties;
 
 namespace SkySonde_Client.Packets
