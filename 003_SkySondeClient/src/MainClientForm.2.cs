@@ -328,7 +328,7 @@ namespace SkySonde_Client
                     //
                     // Reset the current directory if there is a leftover dialog from the begin flight menu
                     //
-                    string assemblyPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase.Remove(0, 8));
+                    string assemblyPath = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath);
                     Directory.SetCurrentDirectory(assemblyPath);
 
                     //

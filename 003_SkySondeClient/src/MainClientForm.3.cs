@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Runtime.InteropServices;
-using IntelliMetHeader;
 using MathNet.Numerics.LinearRegression;
 using ZedGraph;
 

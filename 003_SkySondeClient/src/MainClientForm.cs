@@ -9,9 +9,6 @@ using System.Windows.Forms;
 using System.IO.Ports;
 using UsefulThings;
 using GMap.NET.WindowsForms;
-using RadiosondeParsingGlobals;
-using static RadiosondeParsingGlobals.RadiosondeParsingLibraryCSharp;
-using static RadiosondeParsingGlobals.HelperClasses;
 using System.Collections.Concurrent;
 
 namespace SkySonde_Client

@@ -14,7 +14,7 @@ namespace SkySonde_Client
       // Both calls must come before any form is created; the second one throws otherwise.
       Application.EnableVisualStyles();
       Application.SetCompatibleTextRenderingDefault(false);
-      Application.Run(new MainForm());
+      Application.Run(new MainClientForm());
       }
     }
   }

@@ -467,6 +467,8 @@ namespace SkySonde_Client
         /// </summary>
         public static void ShowInactiveTopmost(Form frm)
         {
+            // user32 exists only on Windows; elsewhere the visible windows keep their order.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return;
             ShowWindow(frm.Handle, SW_SHOWNOACTIVATE);
             SetWindowPos(frm.Handle.ToInt32(), HWND_TOP, frm.Left, frm.Top, frm.Width, frm.Height, SWP_NOACTIVATE);
         }

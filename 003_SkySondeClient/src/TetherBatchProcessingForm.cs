@@ -8,8 +8,7 @@ using System.Windows.Forms;
 
 using System.IO;
 
-using PluginContracts;
-
+using UsefulThings;
 using ZedGraph;
 using RadiosondeParsingLibrary;       // Standard C# mapping of Managed C++ Library
 
@@ -177,8 +176,60 @@ namespace SkySonde_Client
             progressLabel.Text = message;
         }
 
+        /// <summary>
+        /// Loads the balloon's PTU(X) samples of a RAW file into balloonDataList and the pressure
+        /// and temperature curves, and clears the markers, which must then be set again.
+        /// </summary>
         private void LoadRAWFile(string rawFilename)
         {
+            try
+            {
+                rawFileInfo = new FileInfo(rawFilename);
+                rawFilenameLabel.Text = rawFileInfo.Name;
+
+                balloonDataList.Clear();
+                balloonPressureDataPointPairList.Clear();
+                balloonTemperatureDataPointPairList.Clear();
+                startBalloonIndex = -1;
+                endBalloonIndex = -1;
+                startMarker.IsVisible = false;
+                endMarker.IsVisible = false;
+
+                IMet1Parser parser = new IMet1Parser();
+                parser.PTUReceived += (dt, ptu) =>
+                {
+                    balloonDataList.Add(new BalloonData(dt, ptu.Pressure, ptu.Temperature, ptu.Humidity));
+                    balloonPressureDataPointPairList.Add(dt.ToOADate(), ptu.Pressure);
+                    balloonTemperatureDataPointPairList.Add(dt.ToOADate(), ptu.Temperature);
+                };
+
+                StreamReader sr = new StreamReader(new FileStream(rawFilename, FileMode.Open, FileAccess.Read));
+                char[] comma = { ',' };
+                while (!sr.EndOfStream)
+                {
+                    string[] subStrings = sr.ReadLine().Split(comma);
+                    // RAW lines are date, time, packet; only the PTU(X) packets are decoded.
+                    if (subStrings.Length == 3)
+                    {
+                        string packetStr = subStrings[2].Trim();
+                        if (packetStr.Length < 4)
+                            continue;
+                        byte packetID = byte.Parse(packetStr.Substring(2, 2), System.Globalization.NumberStyles.HexNumber);
+                        if (packetID == PACKET_PTU || packetID == PACKET_PTUX)
+                        {
+                            DateTime dt = DateTime.Parse(subStrings[0].Trim() + " " + subStrings[1].Trim());
+                            parser.ParsePacket(dt, packetStr);
+                        }
+                    }
+                }
+                sr.Close();
+
+                scaleToBalloonDataButton_Click(null, null);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, ex.ToString(), "RAW Load Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void LoadPressureLogFile(string logFilename)

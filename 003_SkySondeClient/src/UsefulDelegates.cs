@@ -1,4 +1,4 @@
-namespace SkySonde_Client
+namespace UsefulThings
 {
     /// <summary>
     /// Callback signatures for passing message text and single received bytes.
