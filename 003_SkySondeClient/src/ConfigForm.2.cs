@@ -336,7 +336,7 @@ namespace SkySonde_Client
         }
 
         /// <summary>
-        /// Returns true only if the folder's access control can be read and a test file can be
+        /// Returns true only if the folder's access control (on Windows) can be read and a test file can be
         /// created and then deleted. Any exception along the way gives false. An existing file with
         /// the test name is truncated and removed.
         /// </summary>
@@ -346,7 +346,9 @@ namespace SkySonde_Client
             {
                 // Attempt to get a list of security permissions from the folder. 
                 // This will raise an exception if the path is read only or do not have access to view the permissions. 
-                System.IO.Directory.GetAccessControl(folderPath);
+                // Access control lists exist only on Windows; elsewhere the test file below decides.
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                    System.IO.Directory.GetAccessControl(folderPath);
                 string perturbedFolderPath = folderPath;
                 // The separator is added so the file name lands inside the folder, e.g. "D:\Data"
                 // becomes "D:\Data\skysonde_test_write_file.txt".

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 using PluginReference;
 using System.IO;
-using ThermistorCalibrations;
 using SkySonde_Client.Properties;
 
 namespace SkySonde_Client
