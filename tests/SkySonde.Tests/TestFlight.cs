@@ -163,11 +163,12 @@ namespace SkySonde.Tests
             s.balloonCeilingForPrediction = 30000;
             s.ozonesondeAttached = true;
             s.ozoneSerialNumber = "Z1234";
-            s.ozoneCellBackground = 0.05;
+            s.ozoneCellBackground = 0.02;
             s.ozonePumpFlowrate = 28.5;
             s.ozoneRHFlowrateCorrection = 2.0;
             s.ozoneLabTemperature = 22;
             s.ozoneLabHumidity = 30;
+            s.ozoneSolution = "1.0% KI, full buffer";
             s.hygrometerAttached = true;
             s.hygroMirrorNumber = "1234";
             s.applySolarRadiationCorrection = true;
