@@ -19,7 +19,7 @@ namespace SkySonde.Tests
     public class MainWindowTests : IDisposable
     {
         readonly string folder = TestFlight.NewFolder();
-        readonly Timer answerer = new Timer { Interval = 100 };
+        Timer answerer;
         readonly List<string> messageBoxes = new List<string>();
         MainClientForm window;
         Action<ConfigForm> fillConfiguration;
@@ -32,12 +32,23 @@ namespace SkySonde.Tests
             TestFlight.EnsurePluginsFolder();
             PluginLoader.FullPluginList = null;
             TestFlight.Configure(TestFlight.WriteRaw(folder, TestFlight.RawLines(30)), folder);
+        }
+
+        /// <summary>
+        /// The timer answering the dialogs, made on the test's own thread, which pumps it.
+        /// </summary>
+        void StartAnswering()
+        {
+            if (answerer != null)
+                return;
+            answerer = new Timer { Interval = 100 };
             answerer.Tick += (s, e) => Answer();
+            answerer.Start();
         }
 
         public void Dispose()
         {
-            answerer.Stop();
+            answerer?.Stop();
             if (window != null && !window.IsDisposed)
             {
                 window.Close();
@@ -93,7 +104,7 @@ namespace SkySonde.Tests
         /// <summary>Starts the program, answering its configuration dialog, and waits for the replay.</summary>
         PacketProcessor StartAndReplay()
         {
-            answerer.Start();
+            StartAnswering();
             window = new MainClientForm();
             window.Show();
             PacketProcessor processor = Field<PacketProcessor>(window, "packetProcessor");
@@ -106,6 +117,7 @@ namespace SkySonde.Tests
         public void ReplaySession_FillsTheReadOutsStatusLightsAndPlots()
         {
             HashSet<string> lights = new HashSet<string>();
+            StartAnswering();
             answerer.Tick += (s, e) =>
             {
                 foreach (string light in new[] { "ptuxReceived", "gpsxReceived", "o3Received", "h2oReceived", "otherReceived" })
@@ -155,7 +167,7 @@ namespace SkySonde.Tests
             new System.Threading.Thread(() => SondeServer.Program.Run(port, raw, 100)) { IsBackground = true }.Start();
             TestFlight.Configure(null, folder);
             Settings.Default.serverPort = port;
-            answerer.Start();
+            StartAnswering();
             window = new MainClientForm();
             window.Show();
             PacketProcessor processor = Field<PacketProcessor>(window, "packetProcessor");

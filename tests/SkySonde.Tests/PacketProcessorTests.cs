@@ -22,6 +22,7 @@ namespace SkySonde.Tests
         bool reprocessingFinished, threadFinished, flightModeEntered;
         readonly List<PacketProcessor.StatusIndicator> statuses = new List<PacketProcessor.StatusIndicator>();
         readonly List<string> statusMessages = new List<string>();
+        readonly List<string> nmeaSentences = new List<string>();
 
         public PacketProcessorTests()
         {
@@ -46,6 +47,7 @@ namespace SkySonde.Tests
             processor.ReprocessingFinished = () => reprocessingFinished = true;
             processor.ThreadFinished = () => threadFinished = true;
             processor.SetStatus = indicator => statuses.Add(indicator);
+            processor.GPSNMEAOutput = sentence => nmeaSentences.Add(sentence);
             processor.StartDataCollection();
             return processor;
         }
@@ -147,6 +149,27 @@ namespace SkySonde.Tests
             Assert.InRange(landingLat, TestFlight.StationLatitude - 0.05, TestFlight.StationLatitude + 0.05);
             Assert.True(landingLon > TestFlight.StationLongitude + 0.5);
             Assert.True(timeToLanding > 0);
+            processor.StartCleanup();
+            processor.FinishCleanup();
+        }
+
+        [Fact]
+        public void GpsOutputOn_GivesNMEASentencesOfEachFix()
+        {
+            TestFlight.Configure(TestFlight.WriteRaw(folder, TestFlight.RawLines(3)), folder);
+            Settings.Default.enableGPSOutput = true;
+            PacketProcessor processor = Start();
+            Assert.True(TestFlight.WaitFor(() => threadFinished));
+
+            string gga = nmeaSentences.First(n => n.StartsWith("$GPGGA"));
+            Assert.StartsWith("$GPGGA,120000,4000.0000,N,10500.0000,W,1,08,,1600.0,M", gga);
+            Assert.Contains(nmeaSentences, n => n.StartsWith("$GPRMC,120000,A,4000.0000,N,10500.0000,W"));
+            foreach (string sentence in nmeaSentences)
+            {
+                string body = sentence.Substring(1, sentence.IndexOf('*') - 1);
+                Assert.Equal(body.Aggregate(0, (x, c) => x ^ c).ToString("X2"), sentence.Substring(sentence.IndexOf('*') + 1, 2));
+                Assert.EndsWith("\r\n", sentence);
+            }
             processor.StartCleanup();
             processor.FinishCleanup();
         }
