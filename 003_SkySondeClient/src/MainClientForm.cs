@@ -8,7 +8,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.IO.Ports;
 using UsefulThings;
-using GMap.NET.WindowsForms;
 using System.Collections.Concurrent;
 
 namespace SkySonde_Client

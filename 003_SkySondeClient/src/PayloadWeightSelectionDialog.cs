@@ -9,9 +9,8 @@ namespace SkySonde_Client
   /// </summary>
   public class PayloadWeightSelectionDialog : Form
   {
-    // Typical weights in grams, listed in the same order as itemNames.
-    private static readonly string[] itemNames = { "Radiosonde", "Ozonesonde with interface", "Frost point hygrometer", "Parachute", "Unwinder with line" };
-    private static readonly double[] itemWeights = { 250.0, 600.0, 900.0, 70.0, 100.0 };
+    // Typical weights in grams, listed in the same order as their names.
+    private readonly double[] itemWeights;
 
     private CheckedListBox itemsCheckedListBox;
     private Button okButton;
@@ -29,9 +28,17 @@ namespace SkySonde_Client
       }
 
     public PayloadWeightSelectionDialog()
+      : this("Payload Weight", "Check what the balloon carries:",
+             new[] { "Radiosonde", "Ozonesonde with interface", "Frost point hygrometer", "Parachute", "Unwinder with line" },
+             new[] { 250.0, 600.0, 900.0, 70.0, 100.0 })
       {
+      }
+
+    protected PayloadWeightSelectionDialog(string title, string instruction, string[] itemNames, double[] itemWeights)
+      {
+      this.itemWeights = itemWeights;
       Label instructionLabel = new Label();
-      instructionLabel.Text = "Check what the balloon carries:";
+      instructionLabel.Text = instruction;
       instructionLabel.Location = new Point(12, 9);
       instructionLabel.AutoSize = true;
 
@@ -66,7 +73,7 @@ namespace SkySonde_Client
       MinimizeBox = false;
       ShowInTaskbar = false;
       StartPosition = FormStartPosition.CenterParent;
-      Text = "Payload Weight";
+      Text = title;
       }
   } //class PayloadWeightSelectionDialog
 } //namespace SkySonde_Client
