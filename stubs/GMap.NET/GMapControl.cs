@@ -219,7 +219,7 @@ namespace GMap.NET.WindowsForms
 
             if (routesEnabled)
             {
-                foreach (GMapOverlay overlay in Overlays.Where(o => o.IsVisible))
+                foreach (GMapOverlay overlay in Overlays)
                 {
                     foreach (GMapRoute route in overlay.Routes.Where(r => r.IsVisible && r.Stroke != null))
                         DrawRoute(g, route);
@@ -364,7 +364,7 @@ namespace GMap.NET.WindowsForms
 
         private IEnumerable<GMapMarker> VisibleMarkers()
         {
-            return Overlays.Where(o => o.IsVisible).SelectMany(o => o.Markers).Where(m => m.IsVisible);
+            return Overlays.SelectMany(o => o.Markers).Where(m => m.IsVisible);
         }
 
         private static RectLatLng? RectOf(IEnumerable<PointLatLng> points)

@@ -19,7 +19,6 @@ namespace GMap.NET.WindowsForms
     public class GMapOverlay
     {
         internal GMapControl Control;
-        private bool isVisible = true;
 
         public string Id { get; }
         public ObservableCollection<GMapMarker> Markers { get; } = new ObservableCollection<GMapMarker>();
@@ -30,12 +29,6 @@ namespace GMap.NET.WindowsForms
             Id = id;
             Markers.CollectionChanged += ItemsChanged;
             Routes.CollectionChanged += ItemsChanged;
-        }
-
-        public bool IsVisible
-        {
-            get { return isVisible; }
-            set { isVisible = value; Redraw(); }
         }
 
         private void ItemsChanged(object sender, NotifyCollectionChangedEventArgs e)
