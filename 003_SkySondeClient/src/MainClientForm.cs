@@ -439,6 +439,10 @@ namespace SkySonde_Client
             // This has to come before the callbacks are set up, because they write to
             // toolStripStatusLabel1, which is created here.
             InitializeComponent();
+            // Mono raises Load while it makes the window, before it records the window's thread,
+            // so InvokeRequired would answer false on the packet thread that Load starts. Making
+            // the window here, hidden, records the thread first.
+            CreateHandle();
 
             try
             {

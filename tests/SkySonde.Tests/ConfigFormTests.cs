@@ -32,6 +32,7 @@ namespace SkySonde.Tests
         public void Dispose()
         {
             form?.Dispose();
+            TestFlight.CloseWindows();
         }
 
         static T Field<T>(ConfigForm f, string name)

@@ -55,8 +55,7 @@ namespace SkySonde.Tests
                 TestFlight.WaitFor(() => window.IsDisposed || !window.Visible, 10000);
                 window.Dispose();
             }
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                form.Dispose();
+            TestFlight.CloseWindows();
         }
 
         static T Field<T>(object owner, string name)
@@ -110,6 +109,8 @@ namespace SkySonde.Tests
             PacketProcessor processor = Field<PacketProcessor>(window, "packetProcessor");
             Assert.NotNull(processor);
             Assert.True(TestFlight.WaitFor(() => Field<bool>(window, "threadCloseFinished")), "replay did not finish");
+            // The replay ends with a message box, answered by the timer.
+            Assert.True(TestFlight.WaitFor(() => messageBoxes.Contains("Finished Reprocessing")), string.Join(", ", messageBoxes));
             return processor;
         }
 

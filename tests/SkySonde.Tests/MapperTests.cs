@@ -35,6 +35,7 @@ namespace SkySonde.Tests
             mapper?.Dispose();
             southPole?.Close();
             southPole?.Dispose();
+            TestFlight.CloseWindows();
         }
 
         /// <summary>A private field, or (with argument types) the result of a private method.</summary>

@@ -199,6 +199,20 @@ namespace SkySonde.Tests
                 File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
         }
 
+        /// <summary>
+        /// Closes every window a test left open, the status log viewer included, and runs the
+        /// finalizers of what the windows dropped now, while nothing draws: Mono's GDI+ does not
+        /// survive a font finalized while another window draws.
+        /// </summary>
+        public static void CloseWindows()
+        {
+            ErrorStatusHandler.Close();
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                form.Dispose();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+        }
+
         /// <summary>Pumps the window messages until the condition holds or the time runs out.</summary>
         public static bool WaitFor(Func<bool> condition, int timeoutMS = 30000)
         {

@@ -50,6 +50,7 @@ namespace SkySonde.Tests
         {
             messageBoxCloser?.Stop();
             form?.Dispose();
+            TestFlight.CloseWindows();
         }
 
         T Field<T>(string name)

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -26,6 +27,14 @@ namespace CFH_Plugin
             double mirrorDecay1, double mirrorDecay2, double mirrorDecay3, double mirrorDecay4, int mirrorPeakCount,
             int ledIDAC)
         {
+            if (InvokeRequired)
+            {
+                // From another thread (the packet thread) the update is passed on to the window thread.
+                BeginInvoke(new Action(() => UpdateData(mirT, detS, optT, dutyCycle, daisyChainIndex, serNo, codeV, calA, calB, calC, calD, detSig, specSP, spTemp,
+                    solarOffset, picVers, mirrorBase, mirrorRise, mirrorDecay1, mirrorDecay2, mirrorDecay3, mirrorDecay4, mirrorPeakCount, ledIDAC)));
+                return;
+            }
+
             valuesLabel.Text = header + string.Format(
                 "Mirror temperature: {0:0.000} C\nDetector signal: {1:0.00000} V\nOptics temperature: {2:0.000} C\nDuty cycle: {3:0.000} %\nDaisy chain index: {4}\n" +
                 "Serial number: {5}\nCode version: {6:0.000}\nCal A/B/C/D: {7} / {8} / {9} / {10}\n" +

@@ -19,6 +19,13 @@ namespace DefaultPlugins
 
         public void UpdateData(string unitId, double windSpeed, int windDir, DateTime utc)
         {
+            if (InvokeRequired)
+            {
+                // From another thread (the packet thread) the update is passed on to the window thread.
+                BeginInvoke(new Action(() => UpdateData(unitId, windSpeed, windDir, utc)));
+                return;
+            }
+
             valuesLabel.Text = string.Format("Unit: {0}\nWind speed: {1:0.0} m/s\nWind direction: {2} deg\nUTC: {3:HH:mm:ss}", unitId, windSpeed, windDir, utc);
         }
     }

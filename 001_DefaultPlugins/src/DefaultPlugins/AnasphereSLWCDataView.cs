@@ -19,6 +19,13 @@ namespace DefaultPlugins
 
         public void UpdateData(double freqHz, double boardTempC, DateTime utc)
         {
+            if (InvokeRequired)
+            {
+                // From another thread (the packet thread) the update is passed on to the window thread.
+                BeginInvoke(new Action(() => UpdateData(freqHz, boardTempC, utc)));
+                return;
+            }
+
             valuesLabel.Text = string.Format("Wire frequency: {0:0.00} Hz\nBoard temperature: {1:0.00} C\nUTC: {2:HH:mm:ss}", freqHz, boardTempC, utc);
         }
     }

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -18,6 +19,13 @@ namespace DefaultPlugins
 
         public void UpdateData(double p, double pSensT, double boardTC, int heaterPWM, double battV)
         {
+            if (InvokeRequired)
+            {
+                // From another thread (the packet thread) the update is passed on to the window thread.
+                BeginInvoke(new Action(() => UpdateData(p, pSensT, boardTC, heaterPWM, battV)));
+                return;
+            }
+
             valuesLabel.Text = string.Format("Pressure: {0:0.00} hPa\nPressure sensor temperature: {1:0.00} C\nBoard temperature: {2:0.00} C\nHeater PWM: {3}\nBattery: {4:0.0} V",
                 p, pSensT, boardTC, heaterPWM, battV);
         }

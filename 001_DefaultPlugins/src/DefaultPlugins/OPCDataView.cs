@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -19,6 +20,14 @@ namespace DefaultPlugins
 
         public void UpdateData(int seq, List<int> channels)
         {
+            if (InvokeRequired)
+            {
+                // From another thread (the packet thread, which reuses its list) a copy is passed on to the window thread.
+                List<int> copy = new List<int>(channels);
+                BeginInvoke(new Action(() => UpdateData(seq, copy)));
+                return;
+            }
+
             // The plugin reuses its list, so only its values are kept here.
             valuesLabel.Text = string.Format("Sequence: {0}\nChannels: {1}", seq, string.Join(", ", channels.ToArray()));
         }

@@ -19,6 +19,13 @@ namespace DefaultPlugins
 
         public void UpdateData(DateTime utc, int rpm, double pressureMb)
         {
+            if (InvokeRequired)
+            {
+                // From another thread (the packet thread) the update is passed on to the window thread.
+                BeginInvoke(new Action(() => UpdateData(utc, rpm, pressureMb)));
+                return;
+            }
+
             valuesLabel.Text = string.Format("Motor: {0} rpm\nPressure: {1:0.0} hPa\nUTC: {2:HH:mm:ss}", rpm, pressureMb, utc);
         }
     }

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -21,16 +22,37 @@ namespace DefaultPlugins
 
         public void updateData1(int radioId, int radioNum, double frequencyMHz, double snr, double stat5, double qos, double stat7, double stat8, double stat9)
         {
+            if (InvokeRequired)
+            {
+                // From another thread (the packet thread) the update is passed on to the window thread.
+                BeginInvoke(new Action(() => updateData1(radioId, radioNum, frequencyMHz, snr, stat5, qos, stat7, stat8, stat9)));
+                return;
+            }
+
             radio1Label.Text = StatsText(radioId, radioNum, frequencyMHz, snr, qos);
         }
 
         public void updateData2(int radioId, int radioNum, double frequencyMHz, double snr, double stat5, double qos, double stat7, double stat8, double stat9)
         {
+            if (InvokeRequired)
+            {
+                // From another thread (the packet thread) the update is passed on to the window thread.
+                BeginInvoke(new Action(() => updateData2(radioId, radioNum, frequencyMHz, snr, stat5, qos, stat7, stat8, stat9)));
+                return;
+            }
+
             radio2Label.Text = StatsText(radioId, radioNum, frequencyMHz, snr, qos);
         }
 
         public void updateFFT(int radioNum, double[] fftData)
         {
+            if (InvokeRequired)
+            {
+                // From another thread (the packet thread) the update is passed on to the window thread.
+                BeginInvoke(new Action(() => updateFFT(radioNum, fftData)));
+                return;
+            }
+
             fftLabel.Text = string.Format("Radio {0} spectrum: {1} bins, peak {2:0.0}", radioNum, fftData.Length, fftData.Max());
         }
 
