@@ -489,6 +489,18 @@ namespace SkySonde_Client
                 Properties.Settings.Default.ozoneRHFlowrateCorrection = double.Parse(ozoneRHCorrectionTextBox.Text);
 
                 Properties.Settings.Default.startAtDifferentDateTime = false;
+                Properties.Settings.Default.dataSource = "RAW File";
+
+                // The pump efficiency correction named in the settings, as the configuration dialog sets it.
+                ProgramSettings.PumpEfficiencyCorrection pec = programSettings.PumpEffCorrectionList.Find(c => c.Name == Properties.Settings.Default.pumpEfficiencyCorrection);
+                if (pec.IsCubicPoly)
+                {
+                    programSettings.PumpEff = new PumpEfficiency.CubicCoeffPumpEfficiency(pec.Name, pec.Description, pec.PC0, pec.PC1, pec.PC2, pec.PC3);
+                }
+                else
+                {
+                    programSettings.PumpEff = new PumpEfficiency.PressureCorrPairsPumpEfficiency(pec.Name, pec.Description, pec.Pressures, pec.Corrections);
+                }
 
                 // By default the ground P, T and U come from the balloon sample at the start
                 // marker. In pressure-log mode only the pressure is replaced.

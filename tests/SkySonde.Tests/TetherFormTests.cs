@@ -27,9 +27,8 @@ namespace SkySonde.Tests
         /// <summary>Opens the form; windows and timers are made on the test's own thread, which pumps them.</summary>
         void Open()
         {
-            // The form reprocesses its cut RAW file with the RAW data source that is set.
-            TestFlight.Configure("", folder);
-            Settings.Default.ozonesondeAttached = false;
+            // The last session of the program was live, with an ozonesonde attached.
+            TestFlight.Configure(null, folder);
             Settings.Default.hygrometerAttached = false;
             form = new TetherBatchProcessingForm();
             form.Show();
@@ -109,8 +108,9 @@ namespace SkySonde.Tests
             Field<TextBox>("stationLatitudeTextBox").Text = "40.0";
             Field<TextBox>("stationLongitudeTextBox").Text = "-105.0";
             Field<TextBox>("stationAltitudeTextBox").Text = "1600";
-            foreach (string box in new[] { "ozoneCellBackgroundTextBox", "ozonePumpFlowrateTextBox", "ozoneRHCorrectionTextBox" })
-                Field<TextBox>(box).Text = "0";
+            Field<TextBox>("ozoneCellBackgroundTextBox").Text = "0.05";
+            Field<TextBox>("ozonePumpFlowrateTextBox").Text = "28.5";
+            Field<TextBox>("ozoneRHCorrectionTextBox").Text = "2";
             Field<RadioButton>("firstIMetRadioButton").Checked = true;
             Field<Button>("processSingleTetherButton").PerformClick();
             Assert.True(TestFlight.WaitFor(() => Field<Label>("progressLabel").Text == "Progress: finished processing tether1"), string.Join("\n", messages));
@@ -123,6 +123,11 @@ namespace SkySonde.Tests
             var (header, rows) = TestFlight.ReadCsv(output + Settings.Default.outputFileCSV);
             Assert.Equal(20, rows.Count);
             Assert.All(rows, row => Assert.Equal(header.Length, row.Length));
+            // Each ozone packet of the cut file: 2.0 uA, pump at 30.0 C; the pump efficiency near
+            // the ground is within 0.2 % of 1.
+            int column = Array.FindIndex(header, h => h.StartsWith("O3 partial pressure"));
+            double expected = 0.00043085 * (2.0 - 0.05) * (30.0 + 273.15) * 28.5 * 1.02;
+            Assert.All(rows, row => Assert.InRange(double.Parse(row[column]), expected * 0.998, expected * 1.002));
         }
 
         [Fact]
