@@ -167,7 +167,8 @@ namespace SkySonde.Tests
             southPole.SetBalloonElevationAngle(10.0);
             Application.DoEvents();
 
-            PointPair plotted = Private<ZedGraphControl>(southPole, "zedGraphControl1").GraphPane.CurveList["ascent"].Points[0];
+            GraphPane pane = Private<ZedGraphControl>(southPole, "zedGraphControl1").GraphPane;
+            PointPair plotted = pane.CurveList["ascent"].Points[0];
 
             // Independently: the great-circle (haversine) distance from the pole on a sphere of mean
             // radius 6371 km (the map's own radius is 6356.8 km, hence 0.5 %), and the polar grid's
@@ -177,6 +178,13 @@ namespace SkySonde.Tests
             double km = 2 * 6371.0 * Math.Asin(Math.Sqrt(h));
             Assert.InRange(Math.Sqrt(plotted.X * plotted.X + plotted.Y * plotted.Y), km * 0.995, km * 1.005);
             Assert.Equal(120.0, Math.Atan2(plotted.X, plotted.Y) / rad, 6);
+
+            // The track is drawn over the map images: the fix shows red.
+            using (Bitmap drawn = pane.GetImage())
+            {
+                PointF at = pane.GeneralTransform(plotted.X, plotted.Y, CoordType.AxisXYScale);
+                Assert.Equal(Color.Red.ToArgb(), drawn.GetPixel((int)(at.X - pane.Rect.Left), (int)(at.Y - pane.Rect.Top)).ToArgb());
+            }
         }
     }
 }

@@ -3,8 +3,8 @@ using System.Drawing;
 namespace SkySonde_Client.Properties
 {
     /// <summary>
-    /// The program's images. No artwork exists for them, so each is a blank placeholder of a
-    /// plain colour.
+    /// The program's images. No artwork exists for them, so each is a blank, transparent
+    /// placeholder.
     /// </summary>
     internal static class Resources
     {
@@ -12,9 +12,9 @@ namespace SkySonde_Client.Properties
         internal static Bitmap arrowdown { get { return Blank(16, 16, Color.Transparent); } }
         internal static Bitmap zoom_in { get { return Blank(16, 16, Color.Transparent); } }
         internal static Bitmap zoom_out { get { return Blank(16, 16, Color.Transparent); } }
-        internal static Bitmap spo_map_1s { get { return Blank(360, 361, Color.White); } }
-        internal static Bitmap spo_map_2s { get { return Blank(45, 57, Color.White); } }
-        internal static Bitmap spo_map_4s { get { return Blank(25, 19, Color.White); } }
+        internal static Bitmap spo_map_1s { get { return Blank(360, 361, Color.Transparent); } }
+        internal static Bitmap spo_map_2s { get { return Blank(45, 57, Color.Transparent); } }
+        internal static Bitmap spo_map_4s { get { return Blank(25, 19, Color.Transparent); } }
 
         private static Bitmap Blank(int width, int height, Color color)
         {
