@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -134,6 +135,10 @@ namespace SkySonde.Tests
             Thread.CurrentThread.CurrentUICulture = FileHelper.InvariantCultureInfo;
             Settings s = Settings.Default;
             s.Reset();
+            // Under Mono, Save() writes a string setting that nothing has read as "", which it then
+            // reads back: read each one, so that what a test saves keeps its default.
+            foreach (SettingsProperty property in s.Properties)
+                _ = s[property.Name];
             s.dataSource = rawFile == null ? "SkySonde Server" : "RAW File";
             s.serverAddress = "127.0.0.1";
             s.reprocessingRAWFileName = rawFile ?? "";
