@@ -430,7 +430,7 @@ namespace SkySonde_Client.Properties
         }
 
         [global::System.Configuration.UserScopedSetting()]
-        [global::System.Configuration.DefaultSettingValue("")]
+        [global::System.Configuration.DefaultSettingValue("iMet Radiosonde")]
         public string pressureAltitudeDataSource
         {
             get { return ((string)(this["pressureAltitudeDataSource"])); }
