@@ -25,10 +25,11 @@ namespace SkySonde.Tests
             return plugin;
         }
 
-        static string Feed(string assemblyName, string packet)
+        static string Feed(string assemblyName, params string[] packets)
         {
             PluginBase plugin = Load(assemblyName);
-            plugin.ParsePacket(packet, Utc);
+            foreach (string packet in packets)
+                plugin.ParsePacket(packet, Utc);
             return plugin.OutputCSVRowSegment(Utc, new RadiosondeFields());
         }
 
@@ -40,13 +41,15 @@ namespace SkySonde.Tests
         [Fact]
         public void CFH_DecodesMeasurementPacket()
         {
-            Assert.Equal(", -45.000, 1.25000, 53.230, 25.000", Feed("CFH_Plugin", "01030C0800800000400000000040000000"));
+            // A packet too short for its header is dropped.
+            Assert.Equal(", -45.000, 1.25000, 53.230, 25.000", Feed("CFH_Plugin", "010308", "01030C0800800000400000000040000000"));
         }
 
         [Fact]
         public void AnasphereLiteTether_DecodesWind()
         {
             PluginBase plugin = Load("AnasphereLiteTetherPlugin");
+            plugin.ParsePacket("0103072A0001007B", Utc); // cut off inside its wind direction: dropped
             plugin.ParsePacket("0103072A0001007B00B40000", Utc);
             Assert.Equal(", , 12.3, 180", plugin.OutputCSVRowSegment(Utc, new RadiosondeFields()));
             Assert.Contains("12.3 m/s", ViewText(plugin));
@@ -55,7 +58,7 @@ namespace SkySonde.Tests
         [Fact]
         public void AnasphereSLWC_DecodesBoardTemperature()
         {
-            Assert.Contains("19.85", Feed("AnasphereSLWCPlugin", "01030529000001250000"));
+            Assert.Contains("19.85", Feed("AnasphereSLWCPlugin", "010305", "01030529000001250000"));
         }
 
         [Fact]
@@ -73,13 +76,13 @@ namespace SkySonde.Tests
         [Fact]
         public void OPC_DecodesChannels()
         {
-            Assert.StartsWith(", 1, 1, 2, 3, 4, 5, 6, 7, 8", Feed("OPCPlugin", "01031439000001000100020003000400050006000700080000"));
+            Assert.StartsWith(", 1, 1, 2, 3, 4, 5, 6, 7, 8", Feed("OPCPlugin", "010314390", "01031439000001000100020003000400050006000700080000"));
         }
 
         [Fact]
         public void OzoneMotorRPM_DecodesSpeedAndPressure()
         {
-            Assert.Contains("3000", Feed("OzoneMotorRPMPlugin", "01030612000BB827940000"));
+            Assert.Contains("3000", Feed("OzoneMotorRPMPlugin", "010306120", "01030612000BB827940000"));
         }
 
         [Fact]

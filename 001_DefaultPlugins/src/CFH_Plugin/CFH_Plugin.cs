@@ -247,19 +247,19 @@ namespace CFH_Plugin
         public override void ParsePacket(string packet, DateTime dateTimeUTC)
         {
             // Only packets from instrument address 8 with a length of 34 characters are handled.
-            if (byte.Parse(packet.Substring(6, 2), NumberStyles.HexNumber) != 8) return;
-            // The ID is read before the length check, so a packet shorter than 8 characters throws
-            // in Substring instead of being skipped.
+            // The length is checked first, so a short packet is skipped before any field is read.
             if (packet.Length != 34)
             {
                 return;
             }
+            if (byte.Parse(packet.Substring(6, 2), NumberStyles.HexNumber) != 8) return;
 
-            // The index is stored before the filter, so a packet from another instrument at
-            // address 8 that is then rejected still changes the index shown in the metadata.
-            daisyChainIndex = byte.Parse(packet.Substring(8, 2), NumberStyles.HexNumber);
+            // The index is stored only after the filter, so a rejected packet leaves the index
+            // shown in the metadata unchanged.
+            byte packetDaisyChainIndex = byte.Parse(packet.Substring(8, 2), NumberStyles.HexNumber);
             // A configured index of 0 or less accepts packets from every chain position.
-            if(configControl.DaisyChainIndex > 0 && configControl.DaisyChainIndex != daisyChainIndex) return;   //Check for the payloads plugIndex and the incoming packet's plugIndex.
+            if(configControl.DaisyChainIndex > 0 && configControl.DaisyChainIndex != packetDaisyChainIndex) return;   //Check for the payloads plugIndex and the incoming packet's plugIndex.
+            daisyChainIndex = packetDaisyChainIndex;
 
             int mirT = PluginReference.PluginHelper.IntFromMSBHexString(packet.Substring(10, 6));
             int detS = PluginReference.PluginHelper.IntFromMSBHexString(packet.Substring(16, 6));
@@ -320,9 +320,9 @@ namespace CFH_Plugin
                 case 0xFA:
                     //No need for hex-decimal at this point.
                     PICVers = 0.001 * (ushort)ushort.Parse(packet.Substring(12, 6));
-                    // SolarOffset here is not scaled by 0.1, unlike in the 0xFB packet, and
-                    // whichever of the two packets arrives last sets the value.
-                    SolarOffset = (ushort)PluginReference.PluginHelper.IntFromMSBHexString(packet.Substring(18, 2));
+                    // SolarOffset is scaled by 0.1 as in the 0xFB packet, and whichever of the
+                    // two packets arrives last sets the value.
+                    SolarOffset = (ushort)PluginReference.PluginHelper.IntFromMSBHexString(packet.Substring(18, 2)) * 0.1;
                     ReoutputCSVMetadataAndRawconfig();
                     break;
             }

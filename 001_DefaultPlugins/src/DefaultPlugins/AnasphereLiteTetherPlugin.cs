@@ -114,8 +114,8 @@ namespace DefaultPlugins
     #region Data packet Packet
     public override void ParsePacket(string packet, DateTime dateTimeUTC)
     {
-      // Only 12 characters are guaranteed here; the Substring calls in each packet-type branch
-      // throw on packets shorter than that branch reads.
+      // Only 12 characters are guaranteed here; each packet-type branch also checks that the
+      // packet holds the characters it reads.
       if (packet.Length < 12)
       {
         return;
@@ -128,7 +128,7 @@ namespace DefaultPlugins
       if (daisyChainIndex > 0 && daisychain_index != daisyChainIndex) { return; }
 
       int packetType = PluginHelper.IntFromMSBHexString(packet.Substring(10, 2));
-      if (packetType == 0x01)  //<-- This is a data line
+      if (packetType == 0x01 && packet.Length >= 20)  //<-- This is a data line
         {                                
         int wind_X10 = PluginHelper.IntFromMSBHexString(packet.Substring(12, 4));
         // The wind speed arrives in tenths; raw 123 gives 12.3 m/s.
@@ -138,7 +138,7 @@ namespace DefaultPlugins
         anasphereDataView.UpdateData(this.unitIdentifier, this.windSpeed, this.windDir, dateTimeUTC);
 
       }
-      else if (packetType == 0x02)  //<-- Data line with unit identifier
+      else if (packetType == 0x02 && packet.Length >= 24)  //<-- Data line with unit identifier
       {
         // Retrieve unit identifier.
         unitIdentifier= packet.Substring(12, 4);         

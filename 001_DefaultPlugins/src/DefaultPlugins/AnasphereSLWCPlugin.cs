@@ -175,6 +175,10 @@ namespace DefaultPlugins
         {
             // I could just put these all into one, but splitting them seems easier to grok
 
+            // The length check comes first, so a short packet is dropped before any field is read.
+            if (packet.Length != 20)
+                return;
+
             // get the instrument id
             byte sensorId = byte.Parse(packet.Substring(6, 2), NumberStyles.HexNumber);
 
@@ -183,11 +187,6 @@ namespace DefaultPlugins
             {
                 return;
             }
-
-            // The length check comes after the id check, so a packet shorter than 8 characters
-            // throws in Substring before it can be rejected here.
-            if (packet.Length != 20)
-                return;
 
             byte messageDaisyChainIndex = byte.Parse(packet.Substring(8, 2), NumberStyles.HexNumber);
 

@@ -103,7 +103,7 @@ namespace DefaultPlugins
 		public override void ParsePacket(String packet, DateTime dateTimeUTC)
 		{
 			// Shorter packets are dropped before any header field is read.
-			if (packet.Length < 8)
+			if (packet.Length < 10)
 			{
 				return;
 			}

@@ -104,7 +104,7 @@ namespace DefaultPlugins
 
 		public override void ParsePacket(String packet, DateTime dateTimeUTC)
 		{
-			if (packet.Length < 8)
+			if (packet.Length < 10)
 			{
 				return;
 			}
