@@ -59,12 +59,13 @@ namespace PluginReference
                 int bit = ((parsingByte << bitIndex) & 0x08) == 0x08 ? 1 : 0;
                 bitIndex++;
                 integer = (integer << 1) + bit;
-                // After the 4th bit, moves to the next hex digit, which must exist even when it is
-                // not read.
+                // After the 4th bit, moves to the next hex digit, which is read only when more
+                // bits are to come, so a field may end on the packet's last digit.
                 if (bitIndex >= 4)
                 {
                     parsingIndex++;
-                    parsingByte = ByteFromHexString(packet.Substring(parsingIndex, 1));
+                    if (i + 1 < numBits)
+                        parsingByte = ByteFromHexString(packet.Substring(parsingIndex, 1));
                     bitIndex = 0;
                 }
             }

@@ -86,6 +86,14 @@ namespace SkySonde.Tests
         }
 
         [Fact]
+        public void PluginHelper_ReadsBitFieldsAcrossDigitsUpToThePacketsLastBit()
+        {
+            PluginHelper.ResetMSBIntFromHex(0);
+            Assert.Equal(0b101, PluginHelper.GetNextIntFromBitIndex("A5", 3));
+            Assert.Equal(0b00101, PluginHelper.GetNextIntFromBitIndex("A5", 5));
+        }
+
+        [Fact]
         public void RadioStats_WritesHeaderAndRow()
         {
             PluginBase plugin = Load("RadioStatsPlugin");
