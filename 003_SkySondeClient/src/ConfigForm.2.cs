@@ -254,6 +254,7 @@ namespace SkySonde_Client
             hygrometerAttachedCheckBox.Checked = Properties.Settings.Default.hygrometerAttached;
             SetHygrometerFieldsEnabled(Properties.Settings.Default.hygrometerAttached);
 
+            hygroMirrorNumberComboBox.Items.Clear();
             hygroMirrorNumberComboBox.Items.AddRange(thermistorCalibrations.CalibrationList.ToArray());
 
             if (setMirrorNumber)

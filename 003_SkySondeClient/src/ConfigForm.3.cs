@@ -42,7 +42,7 @@ namespace SkySonde_Client
 
 		private void balloonOtherWeightWhileFillingButton_Click(object sender, System.EventArgs e)
 		{
-			BalloonOtherWeightWhileFillingSelectionDialog dialog = new BalloonOtherWeightWhileFillingSelectionDialog();
+			using BalloonOtherWeightWhileFillingSelectionDialog dialog = new BalloonOtherWeightWhileFillingSelectionDialog();
 			DialogResult dr = dialog.ShowDialog();
 			if(dr == DialogResult.OK)
 			{

@@ -377,7 +377,7 @@ namespace SkySonde_Client
       {
       stationInfoList = new List<StationInfo>();
       XmlDocument doc = new XmlDocument();
-      FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read);
+      using FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read);
       doc.Load(fs);
       XmlNodeList stationInfoNodes = doc.GetElementsByTagName("station");
       foreach (XmlNode node in stationInfoNodes)

@@ -656,7 +656,7 @@ namespace SkySonde_Client
 
         private void advancedOptionsButton_Click(object sender, EventArgs e)
         {
-            AdvancedConfigOptionsDialog aDialog = new AdvancedConfigOptionsDialog ( ForceInitialLaunchDetect, EnableDataDisplayInitially, UseSurfacePressureForGeopotInit ) ;
+            using AdvancedConfigOptionsDialog aDialog = new AdvancedConfigOptionsDialog ( ForceInitialLaunchDetect, EnableDataDisplayInitially, UseSurfacePressureForGeopotInit ) ;
             if (aDialog.ShowDialog ( ) == DialogResult.OK )
             {
                 // Copied back only on OK, so cancelling the advanced dialog keeps the current

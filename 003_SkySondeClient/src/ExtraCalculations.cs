@@ -34,9 +34,10 @@ namespace SkySonde_Client
                           Math.Cos(startLatitude) * Math.Sin(distance / EARTH_RADIUS) * Math.Cos(bearing));
             var newLongitude = startLongitude + Math.Atan2(Math.Sin(bearing) * Math.Sin(distance / EARTH_RADIUS) * Math.Cos(startLatitude),
                                  Math.Cos(distance / EARTH_RADIUS) - Math.Sin(startLatitude) * Math.Sin(newLatitude));
-            // This wraps longitudes past 180° back into range. Example: 170° plus 20° east gives
-            // 190°, then (190 + 180) % 360 - 180 = -170°.
-            newLongitude = (newLongitude + Math.PI) % (2*Math.PI) - Math.PI;
+            // This wraps longitudes past ±180° back into range; the extra turn keeps the remainder's
+            // operand positive. Example: 170° plus 20° east gives 190°, then (190 + 540) % 360 -
+            // 180 = -170°, and -170° plus 20° west gives (-190 + 540) % 360 - 180 = 170°.
+            newLongitude = (newLongitude + 3*Math.PI) % (2*Math.PI) - Math.PI;
             
             LatLon pos;
             pos.latitude = newLatitude * RADIANS_TO_DEGREES;

@@ -229,6 +229,7 @@ namespace SkySonde_Client
                 {
                     ErrorStatusHandler.ReportError("Could not retrieve GFS winds for date/time [UTC]: " + dateTimeUTC.ToLongDateString()
                         + " " + dateTimeUTC.ToLongTimeString());
+                    return;
                 }
                 // Locks the list object itself, the same monitor UpdateLandingPrediction takes
                 // before merging. If it cannot get it within 1 s, the downloaded winds are

@@ -96,10 +96,10 @@ namespace SkySonde_Client
                 // Update the firmware & s/n information if we've received it.
                 if (hygroCalData != null)
                 {
-                    // Firmware is shown only when both the major and minor versions are nonzero. A
-                    // version whose major or minor part is 0 is shown with the mirror number
+                    // Firmware is shown when the major or minor version is nonzero, so 2.0 is shown
+                    // too. A version of 0.0 (a packet without one) is shown with the mirror number
                     // alone.
-                    if (hygroCalData.VersionMajor != 0 && hygroCalData.VersionMinor != 0)
+                    if (hygroCalData.VersionMajor != 0 || hygroCalData.VersionMinor != 0)
                     {
                         // The format pads the mirror number to four digits; for example, mirror 12
                         // with firmware 3.1 gives "Hygrometer Plots (#0012 Firmware 3.1)".

@@ -263,8 +263,9 @@ namespace SkySonde_Client
 
         private void Mapper_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Cancelling the close keeps the form and its routes alive, so AddData can keep adding
-            // to them and the window can be shown again.
+            // Cancelling a user's close keeps the form and its routes alive, so AddData can keep
+            // adding to them and the window can be shown again.
+            if (e.CloseReason != CloseReason.UserClosing) return;
             this.Hide();
             e.Cancel = true;
         }

@@ -376,11 +376,13 @@ namespace SkySonde_Client
 
 
 		/// <summary>
-		/// Closing only hides the form, so it keeps its routes and state and can be shown again.
-		/// Shutdown goes through ActuallyCloseBeforeProgramShutdown.
+		/// A user's close only hides the form, so it keeps its routes and state and can be shown
+		/// again. Shutdown goes through ActuallyCloseBeforeProgramShutdown; application exit and
+		/// system shutdown close the form.
 		/// </summary>
 		private void Mapper_FormClosing(object sender, FormClosingEventArgs e)
 		{
+			if (e.CloseReason != CloseReason.UserClosing) return;
 			this.Hide();
 			e.Cancel = true;
 		}

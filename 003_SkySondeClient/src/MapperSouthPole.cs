@@ -307,11 +307,12 @@ namespace SkySonde_Client
         #region Form Events
 
         /// <summary>
-        /// Cancelling keeps the form and its plotted track alive, so it can be shown again.
-        /// FormClosing fires for every close, and all of them are cancelled.
+        /// Cancelling keeps the form and its plotted track alive, so it can be shown again. Only
+        /// a user's close is cancelled; application exit and system shutdown close the form.
         /// </summary>
         private void MapperSouthPole_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (e.CloseReason != CloseReason.UserClosing) return;
             this.Hide();
             e.Cancel = true;
         }

@@ -335,6 +335,7 @@ namespace SkySonde_Client
         /// </summary>
         private void MultiPlot_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (e.CloseReason != CloseReason.UserClosing) return;
             Hide();
             plotParentForm.UpdateCheckBoxes(this);
 

@@ -385,6 +385,8 @@ namespace SkySonde_Client
 
             String packetStr;
             DateTime packetDateTimeUTC;
+            // One reader for the whole session, so lines it has buffered are read on later passes.
+            StreamReader tcpReader = new StreamReader(tcpClient.GetStream());
 
             while (!backgroundWorker.CancellationPending)
             {
@@ -394,7 +396,7 @@ namespace SkySonde_Client
                     {
                         if (tcpClient.Available > 0)
                         {
-                            packetStr = new StreamReader(tcpClient.GetStream()).ReadLine();
+                            packetStr = tcpReader.ReadLine();
                             // Each packet is stamped with the system clock at receipt, not with
                             // any time inside the packet.
                             packetDateTimeUTC = DateTime.UtcNow;

@@ -79,10 +79,10 @@ namespace SkySonde_Client
         XmlDocument xmldoc = new XmlDocument();
         xmldoc.Load("pluginOrder.xml");
 
-        //Get list of DLLs
+        //Get list of DLLs; the paths keep their extension, which the ordering and loading below strip once
         List<string> atLeastThisMany = new List<string>();
         foreach (string s in filenames)
-          atLeastThisMany.Add(Path.GetFileNameWithoutExtension(s));
+          atLeastThisMany.Add(s);
 
         //Order plugin list
         XmlNodeList nodes = xmldoc.GetElementsByTagName("plugin");

@@ -432,11 +432,13 @@ namespace SkySonde_Client
         }
 
         /// <summary>
-        /// Closing is cancelled, so the window and its collected points survive and can be shown
-        /// again. Hide comes first so the form is already invisible when the parent is told.
+        /// A user's close is cancelled, so the window and its collected points survive and can be
+        /// shown again; application exit and system shutdown close it. Hide comes first so the
+        /// form is already invisible when the parent is told.
         /// </summary>
         private void SinglePlot_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (e.CloseReason != CloseReason.UserClosing) return;
             this.Hide();
             plotParentForm.UpdateCheckBoxes(this);
             e.Cancel = true;

@@ -108,10 +108,6 @@ namespace SkySonde_Client
 			{
 				UpdateRegularWinds (lat, lon, dateTime);
 			}
-
-			// This runs even when the regular branch dropped the fix, so the next interval starts
-			// at this fix's time while the stored position may be older.
-			previousDateTime = dateTime;
 		}
 
 		private void UpdateRegularWinds(double lat, double lon, DateTime dateTime)
@@ -165,8 +161,10 @@ namespace SkySonde_Client
 
 			HeadingFromLaunch = ExtraCalculations.BearingBetweenLatLonPoints (stationLat, stationLon, lat, lon);
 
+			// Time and position advance together, so a dropped fix leaves both where they were.
 			previousLat = lat;
 			previousLon = lon;
+			previousDateTime = dateTime;
 		}
 
 		//specific handling for South Pole wind calcs
@@ -189,11 +187,15 @@ namespace SkySonde_Client
 				return;
 			}
 
-			// Unlike the regular branch, every fix adds a sample with no distance or time
-			// threshold. If every interval in the window is zero, the speed divides by zero.
+			// Unlike the regular branch, there is no distance threshold; a fix less than 0.1 s
+			// after the last one is dropped, so the mean interval never falls to zero.
 			double xMoved = metersEast - previousMetersEast;
 			double yMoved = metersNorth - previousMetersNorth;
 			double secondsElapsed = (dateTime - previousDateTime).TotalSeconds;
+			if (secondsElapsed < 0.1)
+			{
+				return;
+			}
 
 			//update current velocity list
 			uList.AddLast (xMoved);
@@ -226,6 +228,7 @@ namespace SkySonde_Client
 
 			previousMetersEast = metersEast;
 			previousMetersNorth = metersNorth;
+			previousDateTime = dateTime;
 		}
 
 		/// <summary>

@@ -70,10 +70,6 @@ namespace SkySonde_Client
             {
                 UpdateRegularWinds(lat, lon, dateTime);
             }
-
-            // This advances for every in-range fix, including ones the branch discarded. The next
-            // time gap is therefore measured from this fix.
-            previousDateTime = dateTime;
         }
 
         private void UpdateRegularWinds(double lat, double lon, DateTime dateTime)
@@ -130,8 +126,10 @@ namespace SkySonde_Client
             WindDirection = NormalizeAngleDegrees(180 + Math.Atan2(uAvg, vAvg) * (180.0 / Math.PI));
             HeadingFromLaunch = ExtraCalculations.BearingBetweenLatLonPoints(stationLat, stationLon, lat, lon);
 
+            // Time and position advance together, so a discarded fix leaves both where they were.
             previousLat = lat;
             previousLon = lon;
+            previousDateTime = dateTime;
         }
 
         private void UpdateSouthPoleWinds(double lat, double lon, DateTime dateTime)
@@ -156,6 +154,12 @@ namespace SkySonde_Client
             double deltaMetersNorth = metersNorth - previousMetersNorth;
 
             double timeDelta = (dateTime - previousDateTime).TotalSeconds;
+
+            //Unable to calculate using this data, discard this sample
+            if (timeDelta < 0.1)
+            {
+                return;
+            }
 
             uList.AddLast(deltaMetersEast);
             vList.AddLast(deltaMetersNorth);
@@ -187,6 +191,7 @@ namespace SkySonde_Client
 
             previousMetersEast = metersEast;
             previousMetersNorth = metersNorth;
+            previousDateTime = dateTime;
         }
 
         /// <summary>

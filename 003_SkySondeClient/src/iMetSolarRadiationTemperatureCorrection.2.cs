@@ -141,11 +141,11 @@ namespace SkySonde_Client
                     List<double> zRow = new List<double>();
                     foreach (string str in lineElements)
                     {
-                        // Any token containing NAN is stored as double.MaxValue, so lookups that
-                        // touch that cell are dominated by it.
+                        // Any token containing NAN is stored as NaN, so lookups that touch that
+                        // cell give NaN.
                         if (str.Contains("NAN"))
                         {
-                            zRow.Add(double.MaxValue);
+                            zRow.Add(double.NaN);
                         }
                         else
                         {

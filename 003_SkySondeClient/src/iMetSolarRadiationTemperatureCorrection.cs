@@ -228,9 +228,10 @@ namespace SkySonde_Client
                     List<double> fnVals = new List<double>();
                     foreach (string s in strFnVals)
                     {
-                        // Handle "NAN" values in file - need to still parse in 
+                        // Handle "NAN" values in file - need to still parse in; a lookup that
+                        // touches such a cell gives NaN rather than a made-up number
                         if (s.Contains("NAN"))
-                            fnVals.Add(Double.MaxValue); // add in unique value to indicate "NAN"
+                            fnVals.Add(Double.NaN);
                         else
                             fnVals.Add(Double.Parse(s));
                     }

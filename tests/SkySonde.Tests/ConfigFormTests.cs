@@ -211,6 +211,8 @@ namespace SkySonde.Tests
             Assert.Equal("windy launch", Text("notesAboutTheFlightRichTextBox"));
             var mirror = (ThermistorCalibrations.Calibration)Field<ComboBox>(form, "hygroMirrorNumberComboBox").SelectedItem;
             Assert.Equal("2345", mirror.ThermistorNumber);
+            // Loaded a second time, the mirror list still holds each calibration once.
+            Assert.Equal(new ThermistorCalibrations().CalibrationList.Count, Field<ComboBox>(form, "hygroMirrorNumberComboBox").Items.Count);
             CheckedListBox plugins = Field<CheckedListBox>(form, "instrumentPluginsCheckedListBox");
             Assert.Equal(new[] { motor }, plugins.CheckedItems.Cast<PluginBase>());
         }

@@ -180,6 +180,20 @@ namespace SkySonde.Tests
             double s2 = Math.Pow(Math.Sin(40 * Math.PI / 180), 2);
             double g = 9.7803267714 * (1 + 0.00193185138639 * s2) / Math.Sqrt(1 - 0.00669437999013 * s2) - 3.086e-6 * 2100;
             Near(840 * Math.Exp(-g * 500 / (287.05 * Tv(840, 15, 40))), gps.GPSPressure, 0.01);
+
+            // A point reached westward across the date line has its longitude wrapped into range.
+            Near(179.9, ExtraCalculations.DestinationGivenDistanceAndBearingFromStartLatLon(Haversine(0, -179.9, 0, 179.9), 270, 0, -179.9).longitude, 1e-6);
+        }
+
+        [Fact]
+        public void Wind_FromFixesASecondApart_ADiscardedFixLeavesTheIntervalWhole()
+        {
+            var wind = new WindCalculator(40, -105);
+            double step = 0.6 / (Haversine(40, -105, 40, -104) * 1000); // 0.6 m east, under the 1 m a sample needs
+            for (int s = 0; s <= 4; s++)
+                wind.UpdateWinds(40, -105 + s * step, T0.AddSeconds(s));
+            Near(0.6, wind.WindSpeed, 0.01);
+            Near(270, wind.WindDirection, 0.1); // drifting east: wind from the west
         }
 
         [Fact]
@@ -258,6 +272,11 @@ namespace SkySonde.Tests
             CalcOzone(settings.PumpEff); // at the sonde's 10 hPa: Komhyr 1.055
             Near(expected(1.055), ozone.OzonePartialPressure, 1e-9);
             Near(expected(1.055) / 10 * 10, ozone.OzoneMixingRatio, 1e-9); // mPa / hPa * 10 = ppmv
+
+            // A sample without pressure before the ascent is not kept: the ascent integrates from 10 hPa.
+            ozone.Calculations(double.NaN, settings.PumpEff, true, false);
+            ozone.Calculations(9, settings.PumpEff, true, true);
+            Near(3.948 * (ozone.OzonePartialPressure + expected(1.055)) * Math.Log(10.0 / 9), ozone.TotalColumnOzone, 1e-9);
         }
 
         // PacketProcessor.PTUReceived before flight: calculate the previous record, take the new
@@ -307,6 +326,12 @@ namespace SkySonde.Tests
             Near(-28.15 - day, corr.GetSolarRadiationCorrectedTemperature(10000, -28.15, 20, 10, 0, noon), 1e-9);
             Near(-30 - day, corr.GetSolarRadiationCorrectedTemperature(double.NaN, -30, 20, 10, 0, noon), 1e-9);
             Near(-28.15 - common, corr.GetSolarRadiationCorrectedTemperature(10000, -28.15, 20, 10, 0, noon.AddHours(-12)), 1e-9);
+
+            // A table cell given as NAN gives NaN to the lookups that use it.
+            string table = Path.GetTempFileName();
+            File.WriteAllLines(table, new[] { "0 10", "0 90", "0.1 NAN", "0.2 0.3" });
+            Assert.True(double.IsNaN(new iMetSolarRadiationTemperatureCorrection.Table2D(table).Interp(0.5, 5)));
+            File.Delete(table);
         }
     }
 }

@@ -185,6 +185,13 @@ namespace SkySonde.Tests
                 PointF at = pane.GeneralTransform(plotted.X, plotted.Y, CoordType.AxisXYScale);
                 Assert.Equal(Color.Red.ToArgb(), drawn.GetPixel((int)(at.X - pane.Rect.Left), (int)(at.Y - pane.Rect.Top)).ToArgb());
             }
+
+            // Closed by the user it only hides; leaving the program closes it.
+            southPole.Close();
+            Assert.False(southPole.IsDisposed || southPole.Visible);
+            var exit = new FormClosingEventArgs(CloseReason.ApplicationExitCall, false);
+            Private<object>(southPole, "OnFormClosing", new[] { typeof(FormClosingEventArgs) }, exit);
+            Assert.False(exit.Cancel);
         }
     }
 }

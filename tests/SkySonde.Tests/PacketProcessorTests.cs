@@ -180,6 +180,9 @@ namespace SkySonde.Tests
             TestFlight.EnsurePluginsFolder();
             Environment.CurrentDirectory = TestFlight.ProgramFolder;
             File.WriteAllText("pluginOrder.xml", "<plugins><plugin>RadioStatsPlugin</plugin><plugin>OzoneMotorRPMPlugin</plugin></plugins>");
+            // A library whose name holds a dot, beside the plug-ins: loaded by its whole name, it holds no plug-in.
+            string dotted = Path.Combine(Application.StartupPath, "plugins", "MathNet.Numerics.dll");
+            File.Copy(typeof(MathNet.Numerics.Constants).Assembly.Location, dotted, true);
             try
             {
                 PluginLoader.LoadPlugins();
@@ -187,6 +190,7 @@ namespace SkySonde.Tests
             finally
             {
                 File.Delete("pluginOrder.xml");
+                File.Delete(dotted);
             }
             Assert.Equal(new[] { "RadioStatsPlugin", "OzoneMotorRPMPlugin" }, PluginLoader.FullPluginList.Take(2).Select(p => p.GetType().Name));
             Assert.Equal(8, PluginLoader.FullPluginList.Count);

@@ -120,8 +120,9 @@ namespace SkySonde_Client.Packets
                 TotalColumnOzone = previousTotalColumnOzone;
                 TotalColumnOzoneWithExtrapolation = previousTotalColumnOzoneWithExtrap;
             }
-            // Save results for the next calculation
-            if (!double.IsNaN(TotalColumnOzone))
+            // Save results for the next calculation; a NaN pressure is never kept as the previous
+            // sample, so it cannot spoil later integrations.
+            if (!double.IsNaN(TotalColumnOzone) && !double.IsNaN(latestPressure))
             {
                 previousPressure = latestPressure;
                 previousOzonePartialPressure = OzonePartialPressure;
