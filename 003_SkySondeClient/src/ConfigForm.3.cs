@@ -52,7 +52,7 @@ namespace SkySonde_Client
 
 		private void payloadWeightButton_Click(object sender, System.EventArgs e)
 		{
-			PayloadWeightSelectionDialog dialog = new PayloadWeightSelectionDialog();
+			using PayloadWeightSelectionDialog dialog = new PayloadWeightSelectionDialog();
 			DialogResult dr = dialog.ShowDialog();
 			if(dr == DialogResult.OK)
 			{

@@ -434,7 +434,7 @@ namespace SkySonde_Client
       {
       ozonesondeSolutionInfoList = new List<OzonesondeSolutionInfo>();
       XmlDocument doc = new XmlDocument();
-      FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read);
+      using FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read);
       doc.Load(fs);
       XmlNodeList ozonesondeSolutionInfoNodes = doc.GetElementsByTagName("solution");
       foreach (XmlNode node in ozonesondeSolutionInfoNodes)

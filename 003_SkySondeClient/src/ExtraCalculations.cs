@@ -99,7 +99,7 @@ namespace SkySonde_Client
         /// </summary>
         static public DateTime GetStartUTCDateTimeFromRAW(string fileNameWithPath)
         {
-            StreamReader sr = new StreamReader(new FileStream(fileNameWithPath, FileMode.Open, FileAccess.Read));
+            using StreamReader sr = new StreamReader(new FileStream(fileNameWithPath, FileMode.Open, FileAccess.Read));
             if (sr.EndOfStream)
                 throw new Exception("No raw data in file when parsing initial date/time for reprocessing");
             string line = sr.ReadLine().Trim();

@@ -160,7 +160,7 @@ namespace SkySonde_Client
                     Properties.Settings.Default.outputSubdirectory +
                     Properties.Settings.Default.outputFileCSV;
                 if (!File.Exists(outputCSVFileNameWithPath)) { throw new Exception("No existing CSV file to modify metadata"); }
-                StreamReader reader = new StreamReader(new FileStream(outputCSVFileNameWithPath, FileMode.Open, FileAccess.Read));// stream to read existing CSV
+                using StreamReader reader = new StreamReader(new FileStream(outputCSVFileNameWithPath, FileMode.Open, FileAccess.Read));// stream to read existing CSV
                 string ln = reader.ReadLine();
                 // The "date [" header row itself is not cached. SetupCSVFile writes a fresh one
                 // from the current settings, so only the data rows are carried over.
@@ -514,7 +514,7 @@ namespace SkySonde_Client
             bool haveO3 = Properties.Settings.Default.ozonesondeAttached;
             bool haveH2O = Properties.Settings.Default.hygrometerAttached;
             // FileMode.Create, so each call rewrites the whole description file.
-            StreamWriter de1FileWriter = new StreamWriter(
+            using StreamWriter de1FileWriter = new StreamWriter(
                 new FileStream(
                     Properties.Settings.Default.outputDirectory +
                     Properties.Settings.Default.outputSubdirectory +

@@ -99,7 +99,7 @@ namespace SkySonde_Client
                 -1 * anglePanel.Width, 0, anglePanel.Width * 2 - 1, anglePanel.Height * 2 - 1, 0, -90);
 
             // draw the direction line
-            Pen redPen = new Pen(Color.Red, 3);
+            using Pen redPen = new Pen(Color.Red, 3);
             myBuffer.Graphics.DrawLine(redPen, originPoint2, directionPoint);
 
             // draw the whole buffered object to the screen
@@ -116,6 +116,7 @@ namespace SkySonde_Client
             {
                 components.Dispose();
             }
+            if (disposing) myBuffer.Dispose();
             base.Dispose(disposing);
         }
     }

@@ -78,7 +78,7 @@ namespace SkySonde_Client
             myBuffer.Graphics.DrawArc(Pens.Black, -1 * anglePanel.Width, 0,
                 anglePanel.Width * 2-1, anglePanel.Height * 2-1,0, -90);
 
-            Pen arrowHeadPen = new Pen(Color.Red, 3f);
+            using Pen arrowHeadPen = new Pen(Color.Red, 3f);
 
             myBuffer.Graphics.DrawLine(arrowHeadPen, zenithPoint, arrowEnd);
             myBuffer.Render(e.Graphics);
@@ -90,6 +90,7 @@ namespace SkySonde_Client
             {
                 components.Dispose();
             }
+            if (disposing) myBuffer.Dispose();
             base.Dispose(disposing);
         }
 

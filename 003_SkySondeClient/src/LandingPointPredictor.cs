@@ -311,8 +311,8 @@ namespace SkySonde_Client
         }
 
         /// <summary>
-        /// Returns false for invalid input, too little wind data, a GFS lock timeout or an
-        /// exception. The stored prediction is left unchanged in those cases.
+        /// Returns false for invalid input, too little wind data, a GFS or prediction lock timeout
+        /// or an exception. The stored prediction is left unchanged in those cases.
         /// </summary>
         public bool UpdateLandingPrediction(double startingLat, double startingLon, double startingAltitude, bool inAscent)
         {
@@ -499,6 +499,10 @@ namespace SkySonde_Client
                                     }
                                 }
                             }
+                            // Reset inside the lock, so winds the download sets changed after it
+                            // are merged on the next call.
+                            ascentWindDataSSCChanged = false;
+                            ascentWindDataGFSChanged = false;
                         }
                         finally
                         {
@@ -511,10 +515,6 @@ namespace SkySonde_Client
                         // then the interpolators are empty and the count check fails.
                         return false;
                     }
-
-
-                    ascentWindDataSSCChanged = false;
-                    ascentWindDataGFSChanged = false;
                 }
                 // Interpolation needs at least two altitude points.
                 if (uWindInterp.Count < 2)
@@ -642,6 +642,7 @@ namespace SkySonde_Client
                 else
                 {
                     ErrorStatusHandler.ReportError("Could not acquire prediction data lock in UpdateLandingPrediction");
+                    return false;
                 }
             }
             catch (Exception ex)

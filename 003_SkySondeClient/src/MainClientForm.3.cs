@@ -512,7 +512,7 @@ namespace SkySonde_Client
         // Delegate function called when the user chooses Help->About.
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            AboutBox aboutDialog = new AboutBox();
+            using AboutBox aboutDialog = new AboutBox();
             aboutDialog.ShowDialog();
         }
 

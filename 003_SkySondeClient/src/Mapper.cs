@@ -425,8 +425,10 @@ namespace SkySonde_Client
 				this.showPrediction = showPred;
 				this.predictedTrajAscentRoute.IsVisible = showPred;
 				this.predictedTrajDescentRoute.IsVisible = showPred;
-				this.predictedTurnMarker.IsVisible = showPred;
-				this.predictedLandingMarker.IsVisible = showPred;
+				// The markers hide with the prediction and show again with the next prediction, so
+				// neither appears at a point that no prediction gave.
+				this.predictedTurnMarker.IsVisible &= showPred;
+				this.predictedLandingMarker.IsVisible &= showPred;
 			}
 			catch (Exception except)
 			{

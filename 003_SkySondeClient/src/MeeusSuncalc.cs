@@ -130,15 +130,16 @@ namespace SkySonde_Client
             // Mean obliquity of the ecliptic in arcsec
             double meanObliqElipArcSec = 21.448 - 4680.93 * y;
 
-            // Mean obliquity of the ecliptic in degree
-            double meanObliqElipDeg = ((((((((2.45 * y + 5.79) * y + 27.87) * y + 7.12) * y - 39.05) * y - 249.67) * y - 51.38) * y + 1999.25) * y - 1.55) * y * y +
+            // Mean obliquity of the ecliptic in degree; the higher terms are in arcsec too
+            double meanObliqElipDeg = ((((((((2.45 * y + 5.79) * y + 27.87) * y + 7.12) * y - 39.05) * y - 249.67) * y - 51.38) * y + 1999.25) * y - 1.55) * y * y / 60 / 60 +
                 meanObliqElipArcSec / 60 / 60 + 26 / 60.0 + 23;
 
             // True obliquity of the ecliptic in degree
             double trueObliqElipDeg = meanObliqElipDeg + deltaEpsDeg / 60 / 60;
 
-            // Apparent obliquity of the ecliptic in degree
-            double appObliqElipDeg = trueObliqElipDeg + 0.00256 * Math.Cos(DEGTORAD * meanLongNode);
+            // Apparent obliquity of the ecliptic in degree: the mean one plus the nutation term,
+            // which the true obliquity already holds
+            double appObliqElipDeg = meanObliqElipDeg + 0.00256 * Math.Cos(DEGTORAD * meanLongNode);
             double appObliqElipRad = DEGTORAD * appObliqElipDeg;
 
             // Sun right ascension in degree. Note: atan2 needs to return an angle in the same quadrant as (x, y)

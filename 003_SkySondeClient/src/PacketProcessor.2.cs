@@ -486,7 +486,7 @@ namespace SkySonde_Client
             {
                 // The total is counted up front to compute progress.
                 int numFileLines = FileHelper.NumFileLines(Properties.Settings.Default.reprocessingRAWFileName);
-                StreamReader raw_reader = new StreamReader(new FileStream(Properties.Settings.Default.reprocessingRAWFileName, FileMode.Open, FileAccess.Read));
+                using StreamReader raw_reader = new StreamReader(new FileStream(Properties.Settings.Default.reprocessingRAWFileName, FileMode.Open, FileAccess.Read));
                 DateTime dateTimeUTC = startUTCDateTime;
 
                 int lineCount = 0;
@@ -588,8 +588,8 @@ namespace SkySonde_Client
                     }
                 }
 
-                // Reached after a normal or cancelled run. An exception jumps to the catch, and
-                // ThreadFinished is then not raised.
+                // Reached after a normal or cancelled run. An exception jumps to the catch, which
+                // raises ThreadFinished too.
                 if (ThreadFinished != null)
                 {
                     ThreadFinished();
@@ -598,6 +598,10 @@ namespace SkySonde_Client
             catch (Exception ex)
             {
                 ErrorStatusHandler.ReportError(ex.ToString());
+                if (ThreadFinished != null)
+                {
+                    ThreadFinished();
+                }
             }
         }
 

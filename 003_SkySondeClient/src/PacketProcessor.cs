@@ -484,7 +484,7 @@ namespace SkySonde_Client
                 int reprocessingNumFileLines = FileHelper.NumFileLines(Properties.Settings.Default.reprocessingRAWFileName);
 
                 // open a filestream to read the file
-                StreamReader sr = new StreamReader(new FileStream(Properties.Settings.Default.reprocessingRAWFileName, FileMode.Open, FileAccess.Read));
+                using StreamReader sr = new StreamReader(new FileStream(Properties.Settings.Default.reprocessingRAWFileName, FileMode.Open, FileAccess.Read));
 
                 DateTime lastDateTime = startUTCDateTime;
                 int packetCounter = 0;
@@ -585,9 +585,13 @@ namespace SkySonde_Client
             }
             catch (Exception ex)
             {
-                // An exception ends reprocessing without raising ThreadFinished or
-                // ReprocessingFinished.
+                // An exception ends reprocessing without raising ReprocessingFinished. The RAW
+                // file is closed, and ThreadFinished is still raised, so a close waiting for this
+                // thread goes through.
                 ErrorStatusHandler.ReportError(ex.ToString());
+                if (ThreadFinished != null) {
+                    ThreadFinished();
+                }
             }
 
         }

@@ -37,9 +37,9 @@ namespace SkySonde_Client
         {
         return ass;
         }
-      // Takes the first startup-folder file whose name begins with the simple name before the
-      // first comma. The plugins folder is not searched here.
-      string[] LibraryPath = Directory.GetFiles(Application.StartupPath, args.Name.Split(',')[0] + "*");
+      // Takes the startup-folder DLL named by the simple name before the first comma. The
+      // plugins folder is not searched here.
+      string[] LibraryPath = Directory.GetFiles(Application.StartupPath, args.Name.Split(',')[0] + ".dll");
       if (LibraryPath.Length > 0)
         {
         ass = Assembly.LoadFrom(LibraryPath[0]);

@@ -127,7 +127,7 @@ namespace SkySonde_Client
             XmlDocument xmlDoc = new XmlDocument();
             // The relative path resolves against the current working directory. A missing file
             // throws from this constructor, so ProgramSettings cannot be created without it.
-            var fileMapping = new FileStream(@"pumpEff.xml", FileMode.Open, FileAccess.Read);
+            using var fileMapping = new FileStream(@"pumpEff.xml", FileMode.Open, FileAccess.Read);
             xmlDoc.Load(fileMapping);
             // Every pumpEffCorrection element in the file becomes one entry, in document order.
             // The list is only appended to, never cleared.
@@ -275,7 +275,7 @@ namespace SkySonde_Client
             // Settings are assigned one at a time into Properties.Settings.Default. If a tag is
             // missing or malformed, the exception leaves the earlier fields changed in memory, and
             // the Save below is never reached.
-            var fileMapping = new FileStream(fileNameWithPath, FileMode.Open, FileAccess.Read);
+            using var fileMapping = new FileStream(fileNameWithPath, FileMode.Open, FileAccess.Read);
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.Load(fileMapping);
 

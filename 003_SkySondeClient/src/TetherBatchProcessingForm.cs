@@ -203,7 +203,7 @@ namespace SkySonde_Client
                     balloonTemperatureDataPointPairList.Add(dt.ToOADate(), ptu.Temperature);
                 };
 
-                StreamReader sr = new StreamReader(new FileStream(rawFilename, FileMode.Open, FileAccess.Read));
+                using StreamReader sr = new StreamReader(new FileStream(rawFilename, FileMode.Open, FileAccess.Read));
                 char[] comma = { ',' };
                 while (!sr.EndOfStream)
                 {
@@ -239,7 +239,7 @@ namespace SkySonde_Client
                 pressureLogFileInfo = new FileInfo(logFilename);
                 pressureLogFilenameLabel.Text = pressureLogFileInfo.Name;
 
-                StreamReader sr = new StreamReader(new FileStream(logFilename, FileMode.Open, FileAccess.Read));
+                using StreamReader sr = new StreamReader(new FileStream(logFilename, FileMode.Open, FileAccess.Read));
                 char[] comma = { ',' };
                 // Clearing first makes a reload replace the curve instead of appending to it.
                 pressureLogDataPointPairList.Clear();
@@ -567,9 +567,9 @@ namespace SkySonde_Client
                 if (!Directory.Exists(Properties.Settings.Default.outputDirectory)) Directory.CreateDirectory(Properties.Settings.Default.outputDirectory);
                 if (!Directory.Exists(Properties.Settings.Default.outputDirectory + subdirectoryName)) Directory.CreateDirectory(Properties.Settings.Default.outputDirectory + subdirectoryName);
 
-                StreamWriter sw = new StreamWriter(new FileStream(Properties.Settings.Default.outputDirectory + Properties.Settings.Default.outputSubdirectory + Properties.Settings.Default.outputFileRAW, FileMode.Create, FileAccess.Write));
+                using StreamWriter sw = new StreamWriter(new FileStream(Properties.Settings.Default.outputDirectory + Properties.Settings.Default.outputSubdirectory + Properties.Settings.Default.outputFileRAW, FileMode.Create, FileAccess.Write));
 
-                StreamReader sr = new StreamReader(new FileStream(rawFileInfo.FullName, FileMode.Open, FileAccess.Read));
+                using StreamReader sr = new StreamReader(new FileStream(rawFileInfo.FullName, FileMode.Open, FileAccess.Read));
                 char[] comma = { ',' };
                 while (!sr.EndOfStream)
                 {

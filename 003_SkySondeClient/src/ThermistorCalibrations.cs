@@ -41,10 +41,9 @@ namespace SkySonde_Client
         }
 
         /// <summary>
-        /// Entries whose number was already loaded before this file are parsed and then dropped, so
-        /// an earlier file wins. seenThermistors is not updated inside the loop, so a number
-        /// repeated within one file is added twice and later makes GetCalibration throw. A missing
-        /// element or an unparsable number throws and stops the rest of the file.
+        /// Entries whose number was already loaded are parsed and then dropped, so an earlier file,
+        /// or an earlier entry in the same file, wins. A missing element or an unparsable number
+        /// throws and stops the rest of the file.
         /// </summary>
         public void AddCalibrations(string calXMLFilename)
         {
@@ -111,6 +110,7 @@ namespace SkySonde_Client
                 if (!seenThermistors.Contains(thermNum))
                 {
                     CalibrationList.Add(cal);
+                    seenThermistors.Add(thermNum);
                 }
             }
 

@@ -34,7 +34,7 @@ namespace SkySonde_Client
                 }
 
                 char[] splitChars = {' ', '\t'};
-                StreamReader reader = new StreamReader(new FileStream(filename, FileMode.Open, FileAccess.Read));
+                using StreamReader reader = new StreamReader(new FileStream(filename, FileMode.Open, FileAccess.Read));
                 while (!reader.EndOfStream)
                 {
                     string[] lineElements = reader.ReadLine().Split(splitChars, StringSplitOptions.RemoveEmptyEntries);
@@ -116,7 +116,7 @@ namespace SkySonde_Client
                 {
                     throw new Exception("Could not find solar rad corr table file " + filename);
                 }
-                StreamReader reader = new StreamReader(new FileStream(filename, FileMode.Open, FileAccess.Read));
+                using StreamReader reader = new StreamReader(new FileStream(filename, FileMode.Open, FileAccess.Read));
 
                 string[] firstLineElements = reader.ReadLine().Split(splitChars, StringSplitOptions.RemoveEmptyEntries);
                 foreach(string str in firstLineElements)

@@ -133,7 +133,7 @@ namespace SkySonde_Client
                     throw new Exception("Could not find solar rad corr table file " + filename);
 
                 char[] delimiters = { ' ', '\t' };
-                StreamReader sr = new StreamReader(new FileStream(filename, FileMode.Open, FileAccess.Read));
+                using StreamReader sr = new StreamReader(new FileStream(filename, FileMode.Open, FileAccess.Read));
 
                 while (!sr.EndOfStream)
                 {
@@ -206,7 +206,7 @@ namespace SkySonde_Client
                 if (!File.Exists(filename))
                     throw new Exception("Could not find solar rad corr table file " + filename);
 
-                StreamReader sr = new StreamReader(new FileStream(filename, FileMode.Open, FileAccess.Read));
+                using StreamReader sr = new StreamReader(new FileStream(filename, FileMode.Open, FileAccess.Read));
 
                 // first row is ys
                 string[] yVals = sr.ReadLine().Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
