@@ -389,7 +389,7 @@ namespace SkySonde_Client
         {
             // Taking focus on mouse entry lets the key events above reach the graph without a
             // prior click.
-            Focus();
+            zedGraphControl1.Focus();
         }
 
         /// <summary>
