@@ -177,11 +177,9 @@ namespace SkySonde_Client
             // increasing eastward.
             azimuthDeg = NormalizeAngleDegrees(azimuthDeg + 180);
 
-            // Altitude of the sun above a horizontal plane through the observer in degree
+            // Altitude of the sun above a horizontal plane through the observer in degree. Asin
+            // gives -90..90, so a sun below the horizon comes back negative, e.g. -5.
             double altitudeOfSunDeg = RADTODEG * (Math.Asin(Math.Sin(x2) * Math.Sin(x3) + Math.Cos(x2) * Math.Cos(x3) * Math.Cos(x1)));
-            // Asin gives -90..90, so a sun below the horizon comes back wrapped. For example, -5 →
-            // 355.
-            altitudeOfSunDeg = NormalizeAngleDegrees(altitudeOfSunDeg);
 
             sunPosition.altitude = altitudeOfSunDeg;
             sunPosition.azimuth = azimuthDeg;

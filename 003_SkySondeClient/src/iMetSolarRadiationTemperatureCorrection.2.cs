@@ -306,7 +306,7 @@ namespace SkySonde_Client
                 currentDateTimeGMT.Hour, currentDateTimeGMT.Minute, currentDateTimeGMT.Second)).altitude;
 
             bool isDay = true;
-            if (solarElevation > 90.0 && solarElevation < 353.0)
+            if (solarElevation < -7.0)
             {
                 isDay = false;
             }

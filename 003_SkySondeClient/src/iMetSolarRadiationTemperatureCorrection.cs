@@ -84,8 +84,8 @@ namespace SkySonde_Client
 
              // Determine if it is daytime or nighttime
             bool isDay = true;
-            // solar elevation > 90 degrees means it is night time (azimuth angle == 180).  At this time, the ref temp correction will not be applied
-            if ((solarElevation > 90.0) && (solarElevation < 353.0)) // 353 degrees -> thresholds used by solar elevation dep delta corr table
+            // solar elevation below -7 degrees means it is night time.  At this time, the ref temp correction will not be applied
+            if (solarElevation < -7.0) // -7 degrees -> thresholds used by solar elevation dep delta corr table
                 isDay = false;
             else
                 isDay = true;

@@ -326,6 +326,8 @@ namespace SkySonde.Tests
             Near(-28.15 - day, corr.GetSolarRadiationCorrectedTemperature(10000, -28.15, 20, 10, 0, noon), 1e-9);
             Near(-30 - day, corr.GetSolarRadiationCorrectedTemperature(double.NaN, -30, 20, 10, 0, noon), 1e-9);
             Near(-28.15 - common, corr.GetSolarRadiationCorrectedTemperature(10000, -28.15, 20, 10, 0, noon.AddHours(-12)), 1e-9);
+            // At dawn, the sun about 4 deg below the horizon: the day reference, and Table 2 between -10 and 0 deg gives 0.
+            Near(-28.15 - 0.10 - common, corr.GetSolarRadiationCorrectedTemperature(10000, -28.15, 20, 10, 0, noon.AddHours(-6).AddMinutes(-10)), 1e-9);
 
             // A table cell given as NAN gives NaN to the lookups that use it.
             string table = Path.GetTempFileName();
