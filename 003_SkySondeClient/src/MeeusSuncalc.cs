@@ -137,8 +137,8 @@ namespace SkySonde_Client
             // True obliquity of the ecliptic in degree
             double trueObliqElipDeg = meanObliqElipDeg + deltaEpsDeg / 60 / 60;
 
-            // Apparent obliquity of the ecliptic in degree: the mean one plus the nutation term,
-            // which the true obliquity already holds
+            // Apparent obliquity of the ecliptic in degree: the mean one plus the nutation term;
+            // the true one already holds that term, so adding it there would count it twice
             double appObliqElipDeg = meanObliqElipDeg + 0.00256 * Math.Cos(DEGTORAD * meanLongNode);
             double appObliqElipRad = DEGTORAD * appObliqElipDeg;
 
