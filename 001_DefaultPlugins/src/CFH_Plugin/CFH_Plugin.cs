@@ -319,7 +319,7 @@ namespace CFH_Plugin
                     break;
                 case 0xFA:
                     //No need for hex-decimal at this point.
-                    PICVers = 0.001 * (ushort)ushort.Parse(packet.Substring(12, 6));
+                    PICVers = 0.001 * ushort.Parse(packet.Substring(12, 6));
                     // SolarOffset is scaled by 0.1 as in the 0xFB packet, and whichever of the
                     // two packets arrives last sets the value.
                     SolarOffset = (ushort)PluginReference.PluginHelper.IntFromMSBHexString(packet.Substring(18, 2)) * 0.1;

@@ -84,12 +84,12 @@ namespace DefaultPlugins
                 // Unlike COBALD, the enabled state is saved explicitly and restored as written.
                 Enabled = bool.Parse(rawConfigElements.First().Value);
             }
-            var cobaldDaisyChainIndexElements = xdoc.Descendants("dalmeliaValveCutterDaisyChainIndex");
+            var daisyChainIndexElements = xdoc.Descendants("dalmeliaValveCutterDaisyChainIndex");
             // Reset first so that a file without the element clears a previous daisy-chain filter.
             daisyChainIndex = 0;
-            if (cobaldDaisyChainIndexElements.Count() > 0)
+            if (daisyChainIndexElements.Count() > 0)
             {
-                daisyChainIndex = Int32.Parse(cobaldDaisyChainIndexElements.First().Value);
+                daisyChainIndex = Int32.Parse(daisyChainIndexElements.First().Value);
             }
             if (multipleInstrumentsControl != null)
             {
@@ -139,8 +139,7 @@ namespace DefaultPlugins
         }
         public override string OutputCSVMetadataLines()
         {
-            StringBuilder sb = new StringBuilder();
-            return sb.ToString();
+            return "";
         }
         public override string OutputCSVHeaderSegment()
         {

@@ -124,10 +124,9 @@ namespace DefaultPlugins
 				// Both fields are four hex characters, most significant byte first: RPM at 10-13
 				// and pressure at 14-17.
 				motorRPM = PluginHelper.IntFromMSBHexString(packet.Substring(10, 4));
-				int tmpPressure = PluginHelper.IntFromMSBHexString(packet.Substring(14, 4));
 				// Pressure is sent in tenths of a millibar. For example, a raw value of 10132
 				// gives 1013.2 mb.
-				pressure = (double)tmpPressure / 10.0;
+				pressure = PluginHelper.IntFromMSBHexString(packet.Substring(14, 4)) / 10.0;
 				this.dateTimeUTC = dateTimeUTC;
 
 				ozoneRPMDataView.UpdateData(dateTimeUTC, motorRPM, pressure);
