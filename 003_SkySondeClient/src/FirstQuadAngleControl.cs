@@ -67,7 +67,7 @@ namespace SkySonde_Client
             Point origin = new Point(1, anglePanel.Height-1);
             // The arrow starts at the panel's bottom-left corner, the same point the arc is
             // centred on.
-            Point zenithPoint = new Point(0, anglePanel.Height);
+            Point arrowStart = new Point(0, anglePanel.Height);
             
             myBuffer.Graphics.Clear(clearColor);
 
@@ -80,7 +80,7 @@ namespace SkySonde_Client
 
             using Pen arrowHeadPen = new Pen(Color.Red, 3f);
 
-            myBuffer.Graphics.DrawLine(arrowHeadPen, zenithPoint, arrowEnd);
+            myBuffer.Graphics.DrawLine(arrowHeadPen, arrowStart, arrowEnd);
             myBuffer.Render(e.Graphics);
         }
 

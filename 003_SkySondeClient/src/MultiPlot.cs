@@ -220,10 +220,10 @@ namespace SkySonde_Client
                 for (int i = 0; i < seriesInfoList.Count(); i++)
                 {
                     SeriesInfo seriesInfo = seriesInfoList[i];
-                    LineItem descentWindCurve = zedGraphControl1.GraphPane.AddCurve(seriesInfo.name + " (Descent)", seriesInfo.dataVsTimeDescentList, seriesInfo.descentColor, SymbolType.Square);
-                    descentWindCurve.Label.IsVisible = !inAscent;
-                    LineItem ascentWindCurve = zedGraphControl1.GraphPane.AddCurve(seriesInfo.name + " (Ascent)", seriesInfo.dataVsTimeAscentList, seriesInfo.ascentColor, SymbolType.Square);
-                    ascentWindCurve.Label.IsVisible = inAscent;
+                    LineItem descentCurve = zedGraphControl1.GraphPane.AddCurve(seriesInfo.name + " (Descent)", seriesInfo.dataVsTimeDescentList, seriesInfo.descentColor, SymbolType.Square);
+                    descentCurve.Label.IsVisible = !inAscent;
+                    LineItem ascentCurve = zedGraphControl1.GraphPane.AddCurve(seriesInfo.name + " (Ascent)", seriesInfo.dataVsTimeAscentList, seriesInfo.ascentColor, SymbolType.Square);
+                    ascentCurve.Label.IsVisible = inAscent;
                 }
                 // Time view autoscales both axes, and the data axis is always linear here,
                 // regardless of logDependentScale.
@@ -243,10 +243,10 @@ namespace SkySonde_Client
                 for (int i = 0; i < seriesInfoList.Count(); i++)
                 {
                     SeriesInfo seriesInfo = seriesInfoList[i];
-                    LineItem descentWindCurve = zedGraphControl1.GraphPane.AddCurve(seriesInfo.name + " (Descent)", seriesInfo.dataVsPressureDescentList, seriesInfo.descentColor, SymbolType.Square);
-                    descentWindCurve.Label.IsVisible = !inAscent;
-                    LineItem ascentWindCurve = zedGraphControl1.GraphPane.AddCurve(seriesInfo.name + " (Ascent)", seriesInfo.dataVsPressureAscentList, seriesInfo.ascentColor, SymbolType.Square);
-                    ascentWindCurve.Label.IsVisible = inAscent;
+                    LineItem descentCurve = zedGraphControl1.GraphPane.AddCurve(seriesInfo.name + " (Descent)", seriesInfo.dataVsPressureDescentList, seriesInfo.descentColor, SymbolType.Square);
+                    descentCurve.Label.IsVisible = !inAscent;
+                    LineItem ascentCurve = zedGraphControl1.GraphPane.AddCurve(seriesInfo.name + " (Ascent)", seriesInfo.dataVsPressureAscentList, seriesInfo.ascentColor, SymbolType.Square);
+                    ascentCurve.Label.IsVisible = inAscent;
                 }
                 zedGraphControl1.GraphPane.YAxis.Title.Text = "Pressure [mb]";
                 // Pressure falls with height, so the axis is reversed to put high pressure at the
@@ -280,10 +280,10 @@ namespace SkySonde_Client
                 for (int i = 0; i < seriesInfoList.Count(); i++)
                 {
                     SeriesInfo seriesInfo = seriesInfoList[i];
-                    LineItem descentWindCurve = zedGraphControl1.GraphPane.AddCurve(seriesInfo.name + " (Descent)", seriesInfo.dataVsAltitudeDescentList, seriesInfo.descentColor, SymbolType.Square);
-                    descentWindCurve.Label.IsVisible = !inAscent;
-                    LineItem ascentWindCurve = zedGraphControl1.GraphPane.AddCurve(seriesInfo.name + " (Ascent)", seriesInfo.dataVsAltitudeAscentList, seriesInfo.ascentColor, SymbolType.Square);
-                    ascentWindCurve.Label.IsVisible = inAscent;
+                    LineItem descentCurve = zedGraphControl1.GraphPane.AddCurve(seriesInfo.name + " (Descent)", seriesInfo.dataVsAltitudeDescentList, seriesInfo.descentColor, SymbolType.Square);
+                    descentCurve.Label.IsVisible = !inAscent;
+                    LineItem ascentCurve = zedGraphControl1.GraphPane.AddCurve(seriesInfo.name + " (Ascent)", seriesInfo.dataVsAltitudeAscentList, seriesInfo.ascentColor, SymbolType.Square);
+                    ascentCurve.Label.IsVisible = inAscent;
                 }
                 zedGraphControl1.GraphPane.YAxis.Title.Text = "Altitude [m]";
                 zedGraphControl1.GraphPane.YAxis.Type = AxisType.Linear;

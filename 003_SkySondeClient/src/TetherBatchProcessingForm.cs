@@ -518,7 +518,7 @@ namespace SkySonde_Client
                     // difference. On ties the first one found wins.
                     double convertedStartDateTime = startDateTimeUTC.ToOADate();
                     double nearestDist = double.MaxValue;
-                    double nearestPressureLogTime = double.NaN;
+                    double nearestLogPressure = double.NaN;
                     for (int p = 0; p < pressureLogDataPointPairList.Count; p++)
                     {
                         double dist = Math.Abs(convertedStartDateTime - pressureLogDataPointPairList[p].X);
@@ -527,7 +527,7 @@ namespace SkySonde_Client
                             nearestDist = dist;
                             // This keeps the log sample's pressure (Y), not its time. It is what
                             // becomes the ground pressure.
-                            nearestPressureLogTime = pressureLogDataPointPairList[p].Y;
+                            nearestLogPressure = pressureLogDataPointPairList[p].Y;
                         }
                     }
                     // OLE Automation dates count in days, so 1/(86400/300) = 1/288 ≈ 0.00347 day
@@ -536,7 +536,7 @@ namespace SkySonde_Client
                     if (nearestDist > (1.0/(24.0 * 60.0 * 60.0 / 300.0))) // 5 minutes
                         throw new Exception("Could not locate a pressure log value close enough to the start date/time");
                     else
-                        groundPressure = nearestPressureLogTime;
+                        groundPressure = nearestLogPressure;
                 }
 
                 Properties.Settings.Default.stationPressure = groundPressure;
