@@ -319,7 +319,6 @@ namespace SkySonde_Client
 
         private void MapperSouthPole_Resize(object sender, EventArgs e)
         {
-            int Wid = Size.Width;
             // 174 px are kept for the bottom controls, and the graph is 30 px wider than tall. For
             // example, a form height of 800 gives a graph of 656 × 626.
             int graphHeight = Size.Height - 174;
