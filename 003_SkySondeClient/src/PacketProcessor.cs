@@ -476,7 +476,7 @@ namespace SkySonde_Client
             char[] delimiterChars = { ',' };
 
             // pause briefly every this many lines to keep the program responsive
-            int PROCESSING_SLEEP_MILLISECONDS = 50;
+            int PROCESSING_LINES_BETWEEN_SLEEPS = 50;
 
             try
             {
@@ -538,7 +538,7 @@ namespace SkySonde_Client
                     } // end if numberOfResults == 3
 
                     thisSleepCounter++;
-                    if (thisSleepCounter >= PROCESSING_SLEEP_MILLISECONDS)
+                    if (thisSleepCounter >= PROCESSING_LINES_BETWEEN_SLEEPS)
                     {
                         thisSleepCounter = 0;
                         Thread.Sleep(5); // maintain responsiveness
@@ -1340,7 +1340,7 @@ namespace SkySonde_Client
             }
 
             // sensor rate column
-            string extraSystemTime = string.Format(",{0,4:d}",
+            string sensorRateSegment = string.Format(",{0,4:d}",
                 1);
 
             // GPS
@@ -1363,7 +1363,7 @@ namespace SkySonde_Client
             }
 
 
-            string finalOutputStringDat = ascentProfileSegment + ozoneProfileSegment + hygrometerProfileSegment + extraSystemTime + gpsProfileSegment;
+            string finalOutputStringDat = ascentProfileSegment + ozoneProfileSegment + hygrometerProfileSegment + sensorRateSegment + gpsProfileSegment;
 
             // Both lists get one entry per call and are trimmed at 35, so indexes line up for the
             // rollback.
@@ -1607,12 +1607,12 @@ namespace SkySonde_Client
                 // linesToRollBack larger than the buffer is clamped so every buffered line is
                 // copied. The buffer holds at most DAT_FILE_BUFFER_SIZE (35) lines, so that is the
                 // furthest the rollback can reach.
-                int reprocessingIndex = this.datFileLineList.Count - linesToRollBack;
-                if (reprocessingIndex < 0) { // don't go past beginning of array
-                    reprocessingIndex = 0;
+                int rollBackStartIndex = this.datFileLineList.Count - linesToRollBack;
+                if (rollBackStartIndex < 0) { // don't go past beginning of array
+                    rollBackStartIndex = 0;
                 }
-                double previousMinTime = datFileElapsedMinutesList[reprocessingIndex];
-                for (int i = reprocessingIndex; i < datFileLineList.Count; i++)
+                double previousMinTime = datFileElapsedMinutesList[rollBackStartIndex];
+                for (int i = rollBackStartIndex; i < datFileLineList.Count; i++)
                 {
                     // Elapsed minutes are rebased to the first rolled-back line. Example: lines at
                     // 12.0 to 12.5 minutes are written as 0.0 to 0.5.
