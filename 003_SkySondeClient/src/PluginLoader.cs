@@ -80,9 +80,9 @@ namespace SkySonde_Client
         xmldoc.Load("pluginOrder.xml");
 
         //Get list of DLLs; the paths keep their extension, which the ordering and loading below strip once
-        List<string> atLeastThisMany = new List<string>();
+        List<string> dllPaths = new List<string>();
         foreach (string s in filenames)
-          atLeastThisMany.Add(s);
+          dllPaths.Add(s);
 
         //Order plugin list
         XmlNodeList nodes = xmldoc.GetElementsByTagName("plugin");
@@ -93,7 +93,7 @@ namespace SkySonde_Client
         // Listed plugins come first, in pluginOrder.xml order, and unlisted ones get int.MaxValue.
         // OrderBy is stable, so unlisted files keep directory order: order "B","A" with files
         // A,B,C gives B,A,C.
-        IEnumerable<string> query = atLeastThisMany.OrderBy(
+        IEnumerable<string> query = dllPaths.OrderBy(
           f => sortOrder.IndexOf(Path.GetFileNameWithoutExtension(f)) == -1 ? int.MaxValue : sortOrder.IndexOf(Path.GetFileNameWithoutExtension(f))
           );
         filenames = query.ToArray();
