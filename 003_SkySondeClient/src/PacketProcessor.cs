@@ -946,7 +946,7 @@ namespace SkySonde_Client
                             for (int i = 0; i < numberOfValuesToConsider; i++) {
                                 ascentTotalColumnOzone += ascentTotalColumnOzoneValues[i];
                             }
-                            ascentTotalColumnOzone = ascentTotalColumnOzone / (double)(numberOfValuesToConsider);
+                            ascentTotalColumnOzone = ascentTotalColumnOzone / numberOfValuesToConsider;
                         }
 
                         double ascentTotalColumnOzoneWithExtrapolation = 0;
@@ -958,7 +958,7 @@ namespace SkySonde_Client
                             for (int i = 0; i < numberOfValuesToConsider; i++) {
                                 ascentTotalColumnOzoneWithExtrapolation += ascentTotalColumnOzoneWithExtrapolationValues[i];
                             }
-                            ascentTotalColumnOzoneWithExtrapolation = ascentTotalColumnOzoneWithExtrapolation / (double)(numberOfValuesToConsider);
+                            ascentTotalColumnOzoneWithExtrapolation = ascentTotalColumnOzoneWithExtrapolation / numberOfValuesToConsider;
                         }
 
                         // The turnaround column is set only when both averages are non-zero and
@@ -1329,8 +1329,8 @@ namespace SkySonde_Client
                         hygroData.FrostpointTemperature,
                         hygroData.WaterVaporMixingRatio,
                         hygroData.BatteryVoltage,
-                        (double)hygroData.FilteredFrostCoverage / 65535.0 * 5.0,
-                        (double)hygroData.MirrorHeat / 65535.0 * 100.0,
+                        hygroData.FilteredFrostCoverage / 65535.0 * 5.0,
+                        hygroData.MirrorHeat / 65535.0 * 100.0,
                         hygroData.OpticsBlockTemperature,
                         hygroData.Pressure);
                 } else {
