@@ -391,8 +391,7 @@ namespace SkySonde_Client
                     {
                         // ReadLine is called only when the socket reports bytes; otherwise the
                         // loop sleeps 50 ms.
-                        int availableData = tcpClient.Available;
-                        if (availableData > 0)
+                        if (tcpClient.Available > 0)
                         {
                             string packetStr = streamReader.ReadLine();
                             DateTime dt = DateTime.UtcNow;
@@ -1378,8 +1377,7 @@ namespace SkySonde_Client
                 datFileLineList.RemoveAt(0) ;
             }
 
-                string outputLine = string.Format("{0,10:0.00000},", elapsedGmTime);
-                writer.WriteLine(outputLine + finalOutputStringDat);
+                writer.WriteLine(string.Format("{0,10:0.00000},", elapsedGmTime) + finalOutputStringDat);
                 writer.Flush();
         }
 
