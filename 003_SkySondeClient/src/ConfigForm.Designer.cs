@@ -4,7 +4,7 @@ namespace SkySonde_Client
   {
     /// <summary>
     /// Creates and lays out the controls. The fields are declared in ConfigForm.cs and Dispose is in
-    /// ConfigForm.3.cs.
+    /// ConfigForm.BalloonTab.cs.
     /// </summary>
     private void InitializeComponent()
       {
