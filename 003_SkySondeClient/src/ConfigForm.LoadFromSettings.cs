@@ -35,15 +35,15 @@ namespace SkySonde_Client
             iMetServerAddressTextBox.Text = Properties.Settings.Default.serverAddress;
             iMetServerPortTextBox.Text = Properties.Settings.Default.serverPort.ToString();
 
-            string radioSiteType = Properties.Settings.Default.radiosondeType;
+            string radiosondeType = Properties.Settings.Default.radiosondeType;
             // Only these three types are accepted. Anything else, including an empty string, shows
             // a warning and loads iMet-1.
-            if ((radioSiteType != "iMet-1") && (radioSiteType != "iMet-4") && (radioSiteType != "iMet-54"))
+            if ((radiosondeType != "iMet-1") && (radiosondeType != "iMet-4") && (radiosondeType != "iMet-54"))
             {
-                System.Windows.Forms.MessageBox.Show(this, "Warning, invalid radiosonde type saved in program settings: " + radioSiteType + ", loading default", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                radioSiteType = "iMet-1";
+                System.Windows.Forms.MessageBox.Show(this, "Warning, invalid radiosonde type saved in program settings: " + radiosondeType + ", loading default", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                radiosondeType = "iMet-1";
             }
-            radiosondeTypeComboBox.Text = radioSiteType;
+            radiosondeTypeComboBox.Text = radiosondeType;
 
             iMetSerialNumberTextBox.Text = Properties.Settings.Default.iMetSerialNumber;
 
