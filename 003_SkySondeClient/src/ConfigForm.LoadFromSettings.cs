@@ -105,7 +105,7 @@ namespace SkySonde_Client
             unwinderLengthComboBox.Text = Properties.Settings.Default.balloonUnwinderLength;
             parachuteTypeComboBox.Text = Properties.Settings.Default.balloonParachuteType;
             // The handler is detached so that setting Text here does not run it. It is reattached
-            // at 113, after the ceiling default may have been written.
+            // below, after the ceiling default may have been written.
             riseRatesForPredictionComboBox.SelectedIndexChanged -= this.riseRatesForPredictionComboBox_SelectedIndexChanged;
             if (Properties.Settings.Default.riseRatesForPrediction.Trim() != "")
             {
@@ -118,7 +118,7 @@ namespace SkySonde_Client
                     riseRatesForPredictionComboBox.Text = "Valved Balloon";
                     // The ceiling default is written only when no rise-rate choice is saved. It
                     // goes into the saved settings, not just the form, and is then shown by the
-                    // block at 114.
+                    // block below.
                     Properties.Settings.Default.balloonCeilingForPrediction = 28000.0;
                 }
                 else
