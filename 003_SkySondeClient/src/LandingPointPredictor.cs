@@ -436,11 +436,11 @@ namespace SkySonde_Client
                                         balloonToGroundDistTotal += altDiff;
                                         lastAlt = windItem.altitude;
                                     }
-                                    // Winds are stored as components (0.01745… = π/180) and turned
+                                    // Winds are stored as components and turned
                                     // back into speed and direction after interpolation. This way
                                     // 350° and 10° blend to 0° rather than 180°.
-                                    uWindInterp.Add(windItem.wpt.Altitude, windItem.wpt.WindSpeed * Math.Cos(windItem.wpt.WindDirection * 0.017453292519943295));
-                                    vWindInterp.Add(windItem.wpt.Altitude, windItem.wpt.WindSpeed * Math.Sin(windItem.wpt.WindDirection * 0.017453292519943295));
+                                    uWindInterp.Add(windItem.wpt.Altitude, windItem.wpt.WindSpeed * Math.Cos(windItem.wpt.WindDirection * DEGREES_TO_RADIANS));
+                                    vWindInterp.Add(windItem.wpt.Altitude, windItem.wpt.WindSpeed * Math.Sin(windItem.wpt.WindDirection * DEGREES_TO_RADIANS));
                                 }
                                 if (Monitor.TryEnter(predictionDataLockObj, 2000))
                                 {
@@ -465,8 +465,8 @@ namespace SkySonde_Client
                             {
                                 foreach (var wpt in ascentWindDataSSC)
                                 {
-                                    uWindInterp.Add(wpt.Altitude, wpt.WindSpeed * Math.Cos(wpt.WindDirection * 0.017453292519943295));
-                                    vWindInterp.Add(wpt.Altitude, wpt.WindSpeed * Math.Sin(wpt.WindDirection * 0.017453292519943295));
+                                    uWindInterp.Add(wpt.Altitude, wpt.WindSpeed * Math.Cos(wpt.WindDirection * DEGREES_TO_RADIANS));
+                                    vWindInterp.Add(wpt.Altitude, wpt.WindSpeed * Math.Sin(wpt.WindDirection * DEGREES_TO_RADIANS));
                                 }
                                 if (Monitor.TryEnter(predictionDataLockObj, 2000))
                                 {
@@ -484,8 +484,8 @@ namespace SkySonde_Client
                             {
                                 foreach (var wpt in ascentWindDataGFS)
                                 {
-                                    uWindInterp.Add(wpt.Altitude, wpt.WindSpeed * Math.Cos(wpt.WindDirection * 0.017453292519943295));
-                                    vWindInterp.Add(wpt.Altitude, wpt.WindSpeed * Math.Sin(wpt.WindDirection * 0.017453292519943295));
+                                    uWindInterp.Add(wpt.Altitude, wpt.WindSpeed * Math.Cos(wpt.WindDirection * DEGREES_TO_RADIANS));
+                                    vWindInterp.Add(wpt.Altitude, wpt.WindSpeed * Math.Sin(wpt.WindDirection * DEGREES_TO_RADIANS));
                                 }
                                 if (Monitor.TryEnter(predictionDataLockObj, 2000))
                                 {
@@ -565,7 +565,7 @@ namespace SkySonde_Client
                             double u = uWindInterp.Interpolate(predictedAltitude, false);
                             double v = vWindInterp.Interpolate(predictedAltitude, false);
                             WindDataPoint predictedWindPoint = new WindDataPoint(predictedAltitude,
-                                Math.Sqrt((u * u) + (v * v)), Math.Atan2(v, u) * 57.29577951308232);
+                                Math.Sqrt((u * u) + (v * v)), Math.Atan2(v, u) * RADIANS_TO_DEGREES);
                             double ascentDescent = double.NaN;
                             if (currentlyAscending)
                             {
