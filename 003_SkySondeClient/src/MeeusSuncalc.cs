@@ -113,11 +113,11 @@ namespace SkySonde_Client
             double meanMoonLongDeg = 218.3165 + 481267.8813 * jC;
 
             // Nutation in longitude
-            double deltaPsiDeg = -17.2 * Math.Sin(DEGTORAD * meanLongNode) - 1.32 * Math.Sin(2 * DEGTORAD * meanSunLongDeg) - 0.23 * Math.Sin(2 * DEGTORAD * meanMoonLongDeg) +
+            double deltaPsiArcSec = -17.2 * Math.Sin(DEGTORAD * meanLongNode) - 1.32 * Math.Sin(2 * DEGTORAD * meanSunLongDeg) - 0.23 * Math.Sin(2 * DEGTORAD * meanMoonLongDeg) +
                 0.21 * Math.Sin(2 * DEGTORAD * meanLongNode);
 
             // Nutation in obliquity
-            double deltaEpsDeg = 9.2 * Math.Cos(DEGTORAD * meanLongNode) + 0.57 * Math.Cos(2 * DEGTORAD * meanSunLongDeg) + 0.1 * Math.Cos(2 * DEGTORAD * meanMoonLongDeg) -
+            double deltaEpsArcSec = 9.2 * Math.Cos(DEGTORAD * meanLongNode) + 0.57 * Math.Cos(2 * DEGTORAD * meanSunLongDeg) + 0.1 * Math.Cos(2 * DEGTORAD * meanMoonLongDeg) -
                 0.09 * Math.Cos(2 * DEGTORAD * meanLongNode);
 
             // y intermediate variable
@@ -135,7 +135,7 @@ namespace SkySonde_Client
                 meanObliqElipArcSec / 60 / 60 + 26 / 60.0 + 23;
 
             // True obliquity of the ecliptic in degree
-            double trueObliqElipDeg = meanObliqElipDeg + deltaEpsDeg / 60 / 60;
+            double trueObliqElipDeg = meanObliqElipDeg + deltaEpsArcSec / 60 / 60;
 
             // Apparent obliquity of the ecliptic in degree: the mean one plus the nutation term;
             // the true one already holds that term, so adding it there would count it twice
@@ -161,10 +161,10 @@ namespace SkySonde_Client
             double obsUTLongitude = longitude;
 
             // Equation of the equinoxes in seconds of time
-            double equatOfTimeHr = (deltaPsiDeg * Math.Cos(DEGTORAD * appObliqElipDeg) / 15);
+            double equatOfEquinoxSec = (deltaPsiArcSec * Math.Cos(DEGTORAD * appObliqElipDeg) / 15);
 
             // Hour angle of the sun in degree
-            double hourAngleSunDeg = (NormalizeHours((280.46061837 + 360.98564736629 * (jD - 2451545) + 0.000387933 * jC * jC - jC * jC * jC / 38710000) / 15 + equatOfTimeHr / 60 / 60) - obsUTLongitude / 15 - sunRtAscenHr) * 15;
+            double hourAngleSunDeg = (NormalizeHours((280.46061837 + 360.98564736629 * (jD - 2451545) + 0.000387933 * jC * jC - jC * jC * jC / 38710000) / 15 + equatOfEquinoxSec / 60 / 60) - obsUTLongitude / 15 - sunRtAscenHr) * 15;
             // The hour angle is normalized to 0..360 before the azimuth and altitude trig.
             hourAngleSunDeg = NormalizeAngleDegrees(hourAngleSunDeg);
 

@@ -84,7 +84,7 @@ namespace SkySonde_Client
                 return;
             }
 
-            double bearingRads = ExtraCalculations.BearingBetweenLatLonPoints(previousLat, previousLon, lat, lon);
+            double bearingDegrees = ExtraCalculations.BearingBetweenLatLonPoints(previousLat, previousLon, lat, lon);
             double distanceMeters = ExtraCalculations.DistanceBetweenLatLonPoints(previousLat, previousLon, lat, lon) * 1000;
             double timeDelta = (dateTime - previousDateTime).TotalSeconds;
 
@@ -94,8 +94,8 @@ namespace SkySonde_Client
                 return;
             }
 
-            double u = distanceMeters * Math.Sin(bearingRads * (Math.PI / 180));
-            double v = distanceMeters * Math.Cos(bearingRads * (Math.PI / 180));
+            double u = distanceMeters * Math.Sin(bearingDegrees * (Math.PI / 180));
+            double v = distanceMeters * Math.Cos(bearingDegrees * (Math.PI / 180));
 
             uList.AddLast(u);
             vList.AddLast(v);
