@@ -182,8 +182,8 @@ namespace SkySonde_Client
             List<RiseRatePoint> riseRatePointList = new List<RiseRatePoint>();
             char[] lineSplitChars = { '\r', '\n' };
             char[] commaSplitChars = { ',' };
-            string[] ascentLinesArray = xmlTextValue.Split(lineSplitChars, StringSplitOptions.RemoveEmptyEntries);
-            foreach (var point in ascentLinesArray)
+            string[] linesArray = xmlTextValue.Split(lineSplitChars, StringSplitOptions.RemoveEmptyEntries);
+            foreach (var point in linesArray)
             {
                 string[] parts = point.Split(commaSplitChars);
                 if (parts.Length == 2)
