@@ -576,7 +576,7 @@ namespace SkySonde_Client
         private void UpdatedGPSXData(GPSData gpsxData, double pressure, double altitude)
         {
             // Only the date part is used below, to build a valid time for the GPS clock label.
-            DateTime launchTime = packetProcessor.DateTime;
+            DateTime utcTime = packetProcessor.DateTime;
             TimeSpan elapsedTime = packetProcessor.ElapsedUTCTime;
             bool inAscent = packetProcessor.InAscent;
 
@@ -588,11 +588,11 @@ namespace SkySonde_Client
                 gpsPressureLabel.Text = string.Format("{0:0.0}", gpsxData.GPSPressure);
                 gpsNumSatsLabel.Text = string.Format("{0:d}", gpsxData.NumSats);
                 // The DateTime constructor throws on an hour, minute or second out of range, so
-                // bad GPS time shows "Invalid" instead of ending the update. The launch date is
+                // bad GPS time shows "Invalid" instead of ending the update. The packet date is
                 // used only to build a valid DateTime, since only the time is displayed.
                 if (gpsxData.Hour >= 0 && gpsxData.Hour < 24 && gpsxData.Minute >= 0 && gpsxData.Minute < 60 && gpsxData.Second >= 0 && gpsxData.Second < 60)
                 {
-                    DateTime time = new DateTime(launchTime.Year, launchTime.Month, launchTime.Day, gpsxData.Hour, gpsxData.Minute, gpsxData.Second);
+                    DateTime time = new DateTime(utcTime.Year, utcTime.Month, utcTime.Day, gpsxData.Hour, gpsxData.Minute, gpsxData.Second);
                     gpsTimeLabel.Text = time.ToShortTimeString();
                 }
                 else
@@ -607,7 +607,7 @@ namespace SkySonde_Client
                 gpsAscentRateLabel.Text = string.Format("{0:0.00}", gpsxData.AscentRate);
 
                 // Only the landing point and time left are shown here. The turn point and percent
-                // finished are discarded.
+                // of actual winds are discarded.
                 packetProcessor.LandingPointPredictor.GetPredictionVariablesThreadSafe(out double _, out double _, out double landingLatitude,
                                                                                        out double landingLongitude, out double timeLeft, out float _);
                 gpsLandingLatitudeLabel.Text = string.Format("{0:0.00000}", landingLatitude);
@@ -657,16 +657,16 @@ namespace SkySonde_Client
                 if (mapper != null && packetProcessor.LandingPointPredictor != null)
                 {
                     packetProcessor.LandingPointPredictor.GetPredictionVariablesThreadSafe(out double turnLatitude, out double turnLongitude, out double landingLatitude,
-                                                                                    out double landingLongitude, out double minutesTillLanding, out float percentFinished);
-                    packetProcessor.LandingPointPredictor.GetPredictionDataListsThreadSafe(out List<(double, double, double)> latitudeRadiants, out List<(double, double, double)> longitudeRadians);
+                                                                                    out double landingLongitude, out double timeToLanding, out float percentActualWinds);
+                    packetProcessor.LandingPointPredictor.GetPredictionDataListsThreadSafe(out List<(double, double, double)> ascentPredictionPoints, out List<(double, double, double)> descentPredictionPoints);
                     // The predicted trajectories and points are drawn only once the predictor has
-                    // produced at least one longitude entry.
-                    if (longitudeRadians.Count > 0)
+                    // produced at least one descent point.
+                    if (descentPredictionPoints.Count > 0)
                     {
                         // A NaN turn latitude means the prediction has no turn point.
                         bool turnPointPresent = !double.IsNaN(turnLatitude);
-                        mapper.DrawPredictedTurnAndLandingPoints(turnPointPresent, turnLatitude, turnLongitude, landingLatitude, landingLongitude, percentFinished);
-                        mapper.DrawPredictedLandingTrajectories(latitudeRadiants, longitudeRadians);
+                        mapper.DrawPredictedTurnAndLandingPoints(turnPointPresent, turnLatitude, turnLongitude, landingLatitude, landingLongitude, percentActualWinds);
+                        mapper.DrawPredictedLandingTrajectories(ascentPredictionPoints, descentPredictionPoints);
                     }
                 }
             }
