@@ -475,17 +475,17 @@ namespace SkySonde_Client
                 //
                 if (ptuxData.PacketCalcsInitialized && !ptuxData.PacketDataAlreadyOutput && gpsxData.PacketCalcsInitialized && !gpsxData.PacketDataAlreadyOutput && gpsxData.GoodGPSFix())
                 {
-                    pressureDiffPlot.AddPoint(1, elapsedTime, pressure, altitude, ptuxData.Pressure - gpsxData.GPSPressure, inAscent);
+                    pressureDiffPlot.AddPoint(PLOT_INDEX_RADIOSONDE_MINUS_GPS_PRESSURE, elapsedTime, pressure, altitude, ptuxData.Pressure - gpsxData.GPSPressure, inAscent);
                 }
                 if (hygroData.PacketCalcsInitialized && !hygroData.PacketDataAlreadyOutput)
                 {
                     if (ptuxData.PacketCalcsInitialized && !ptuxData.PacketDataAlreadyOutput)
                     {
-                        pressureDiffPlot.AddPoint(0, elapsedTime, pressure, altitude, ptuxData.Pressure - hygroData.Pressure, inAscent);
+                        pressureDiffPlot.AddPoint(PLOT_INDEX_RADIOSONDE_MINUS_HYGRO_PRESSURE, elapsedTime, pressure, altitude, ptuxData.Pressure - hygroData.Pressure, inAscent);
                     }
                     if (gpsxData.PacketCalcsInitialized && !gpsxData.PacketDataAlreadyOutput && gpsxData.GoodGPSFix())
                     {
-                        pressureDiffPlot.AddPoint(2, elapsedTime, pressure, altitude, hygroData.Pressure - gpsxData.GPSPressure, inAscent);
+                        pressureDiffPlot.AddPoint(PLOT_INDEX_HYGRO_MINUS_GPS_PRESSURE, elapsedTime, pressure, altitude, hygroData.Pressure - gpsxData.GPSPressure, inAscent);
                     }
                 }
             }
@@ -547,18 +547,18 @@ namespace SkySonde_Client
                 double pressurePlotValue = pressure;
                 double altitudePlotValue = altitude;
 
-                altitudePlot.AddPoint(0, elapsedTime, pressurePlotValue, altitudePlotValue, ptuxData.Altitude, inAscent);
+                altitudePlot.AddPoint(PLOT_INDEX_RADIOSONDE_ALTITUDE, elapsedTime, pressurePlotValue, altitudePlotValue, ptuxData.Altitude, inAscent);
 
                 radiosondeAirTemperaturePlot.AddPoint(elapsedTime, pressurePlotValue, altitudePlotValue, ptuxData.Temperature, inAscent);
                 radiosondePotentialTemperaturePlot.AddPoint(elapsedTime, pressurePlotValue, altitudePlotValue, ptuxData.Theta, inAscent);
-                humidityPlot.AddPoint(0, elapsedTime, pressurePlotValue, altitudePlotValue, ptuxData.Humidity, inAscent);
-                hygroFrostpointPlot.AddPoint(1, elapsedTime, pressurePlotValue, altitudePlotValue, ptuxData.Frostpoint, inAscent);
-                hygroFrostpointPlot.AddPoint(2, elapsedTime, pressurePlotValue, altitudePlotValue, ptuxData.Temperature, inAscent);
-                radiosondeMixingRatioPlot.AddPoint(0, elapsedTime, pressurePlotValue, altitudePlotValue, ptuxData.WaterVaporMixingRatio, inAscent);
-                totalColumnWaterPlot.AddPoint(1, elapsedTime, pressurePlotValue, altitudePlotValue, ptuxData.TotalColumnWaterLiquid, inAscent);
+                humidityPlot.AddPoint(PLOT_INDEX_RADIOSONDE_HUMIDITY, elapsedTime, pressurePlotValue, altitudePlotValue, ptuxData.Humidity, inAscent);
+                hygroFrostpointPlot.AddPoint(PLOT_INDEX_RADIOSONDE_FROSTPOINT, elapsedTime, pressurePlotValue, altitudePlotValue, ptuxData.Frostpoint, inAscent);
+                hygroFrostpointPlot.AddPoint(PLOT_INDEX_RADIOSONDE_AMBIENT_TEMPERATURE, elapsedTime, pressurePlotValue, altitudePlotValue, ptuxData.Temperature, inAscent);
+                radiosondeMixingRatioPlot.AddPoint(PLOT_INDEX_RADIOSONDE_MIXING_RATIO, elapsedTime, pressurePlotValue, altitudePlotValue, ptuxData.WaterVaporMixingRatio, inAscent);
+                totalColumnWaterPlot.AddPoint(PLOT_INDEX_RADIOSONDE_TOTAL_COLUMN_WATER, elapsedTime, pressurePlotValue, altitudePlotValue, ptuxData.TotalColumnWaterLiquid, inAscent);
                 radiosondeInternalTemperaturePlot.AddPoint(elapsedTime, pressurePlotValue, altitudePlotValue, ptuxData.InternalTemperature, inAscent);
                 radiosondeBatteryVoltagePlot.AddPoint(elapsedTime, pressurePlotValue, altitudePlotValue, ptuxData.BatteryVoltage, inAscent);
-                radiosondeAscentRatePlot.AddPoint(1, elapsedTime, pressurePlotValue, altitudePlotValue, ptuxData.AscentRate, inAscent);
+                radiosondeAscentRatePlot.AddPoint(PLOT_INDEX_RADIOSONDE_ASCENT_RATE, elapsedTime, pressurePlotValue, altitudePlotValue, ptuxData.AscentRate, inAscent);
 
                 //
                 // Only display the a limited number of plot points
@@ -634,7 +634,7 @@ namespace SkySonde_Client
                     // even when the fix is good.
                     if (gpsxData.Altitude != 0.0)
                     {
-                        altitudePlot.AddPoint(1, elapsedTime, pressurePlotValue, altitudePlotValue, gpsxData.Altitude, inAscent);
+                        altitudePlot.AddPoint(PLOT_INDEX_GPS_ALTITUDE, elapsedTime, pressurePlotValue, altitudePlotValue, gpsxData.Altitude, inAscent);
                     }
                     if (mapper != null)
                     {
@@ -650,7 +650,7 @@ namespace SkySonde_Client
                         mapperSouthPole.SetBalloonHeading(gpsxData.HeadingFromLaunch);
                         mapperSouthPole.SetBalloonElevationAngle(gpsxData.ElevationAngleFromLaunch);
                     }
-                    radiosondeAscentRatePlot.AddPoint(0, elapsedTime, pressurePlotValue, altitudePlotValue, gpsxData.AscentRate, inAscent);
+                    radiosondeAscentRatePlot.AddPoint(PLOT_INDEX_GPS_ASCENT_RATE, elapsedTime, pressurePlotValue, altitudePlotValue, gpsxData.AscentRate, inAscent);
                 }
                 // Only the normal map draws the landing prediction. The south-pole map gets the
                 // track and angles, but no prediction.

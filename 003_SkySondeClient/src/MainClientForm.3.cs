@@ -62,8 +62,8 @@ namespace SkySonde_Client
                 // number of points.
                 if (ozoneData.TotalColumnOzone != 0)
                 {
-                    this.ozoneTotalColumnPlot.AddPoint(0, elapsedUTCTime, livePressure, liveAltitude, ozoneData.TotalColumnOzone, inAscent);
-                    this.ozoneTotalColumnPlot.AddPoint(1, elapsedUTCTime, livePressure, liveAltitude, ozoneData.TotalColumnOzoneWithExtrapolation, inAscent);       
+                    this.ozoneTotalColumnPlot.AddPoint(PLOT_INDEX_OZONE_TOTAL_COLUMN, elapsedUTCTime, livePressure, liveAltitude, ozoneData.TotalColumnOzone, inAscent);
+                    this.ozoneTotalColumnPlot.AddPoint(PLOT_INDEX_OZONE_TOTAL_COLUMN_WITH_EXTRAPOLATION, elapsedUTCTime, livePressure, liveAltitude, ozoneData.TotalColumnOzoneWithExtrapolation, inAscent);       
                 }
             }
         }
@@ -120,20 +120,20 @@ namespace SkySonde_Client
                 {
                     double livePressure = pressure;
                     double liveAltitude = altitude;
-                    this.altitudePlot.AddPoint(2, elapsedUTCTime, livePressure, liveAltitude, hygroData.Altitude, inAscent);
+                    this.altitudePlot.AddPoint(PLOT_INDEX_HYGRO_ALTITUDE, elapsedUTCTime, livePressure, liveAltitude, hygroData.Altitude, inAscent);
 
                     // Make sure that all plots match, so slightly reorder.
-                    this.hygroFrostCoveragePlot.AddPoint(1, elapsedUTCTime, livePressure, liveAltitude, hygroData.FrostCoverage, inAscent);
+                    this.hygroFrostCoveragePlot.AddPoint(PLOT_INDEX_HYGRO_FROST_COVERAGE, elapsedUTCTime, livePressure, liveAltitude, hygroData.FrostCoverage, inAscent);
                     // The filtered frost coverage goes to series 0 and the raw value to series 1
                     // of the same plot.
-                    this.hygroFrostCoveragePlot.AddPoint(0, elapsedUTCTime, livePressure, liveAltitude, hygroData.FilteredFrostCoverage, inAscent);
+                    this.hygroFrostCoveragePlot.AddPoint(PLOT_INDEX_HYGRO_FILTERED_FROST_COVERAGE, elapsedUTCTime, livePressure, liveAltitude, hygroData.FilteredFrostCoverage, inAscent);
                     this.hygroSunlightPlot.AddPoint(elapsedUTCTime, livePressure, liveAltitude, hygroData.AmbientSunlight, inAscent);
                     this.hygroMirrorHeatPlot.AddPoint(elapsedUTCTime, livePressure, liveAltitude, hygroData.MirrorHeat, inAscent);
-                    this.humidityPlot.AddPoint(1, elapsedUTCTime, livePressure, liveAltitude, hygroData.RelativeHumidity, inAscent);
-                    this.hygroFrostpointPlot.AddPoint(0, elapsedUTCTime, livePressure, liveAltitude, hygroData.FrostpointTemperature, inAscent);
+                    this.humidityPlot.AddPoint(PLOT_INDEX_HYGRO_HUMIDITY, elapsedUTCTime, livePressure, liveAltitude, hygroData.RelativeHumidity, inAscent);
+                    this.hygroFrostpointPlot.AddPoint(PLOT_INDEX_HYGRO_FROSTPOINT, elapsedUTCTime, livePressure, liveAltitude, hygroData.FrostpointTemperature, inAscent);
                     this.hygroMixingRatioPlot.AddPoint(elapsedUTCTime, livePressure, liveAltitude, hygroData.WaterVaporMixingRatio, inAscent);
-                    this.radiosondeMixingRatioPlot.AddPoint(1, elapsedUTCTime, livePressure, liveAltitude, hygroData.WaterVaporMixingRatio, inAscent);
-                    this.totalColumnWaterPlot.AddPoint(0, elapsedUTCTime, livePressure, liveAltitude, hygroData.TotalColumnWaterLiquid, inAscent);
+                    this.radiosondeMixingRatioPlot.AddPoint(PLOT_INDEX_HYGRO_MIXING_RATIO, elapsedUTCTime, livePressure, liveAltitude, hygroData.WaterVaporMixingRatio, inAscent);
+                    this.totalColumnWaterPlot.AddPoint(PLOT_INDEX_HYGRO_TOTAL_COLUMN_WATER, elapsedUTCTime, livePressure, liveAltitude, hygroData.TotalColumnWaterLiquid, inAscent);
                     this.hygroOpticsBlockTemperaturePlot.AddPoint(elapsedUTCTime, livePressure, liveAltitude, hygroData.OpticsBlockTemperature, inAscent);
                     this.hygroPressureSensorTemperaturePlot.AddPoint(elapsedUTCTime, livePressure, liveAltitude, hygroData.PressureSensorTemperature, inAscent);
                     this.hygroBatteryVoltagePlot.AddPoint(elapsedUTCTime, livePressure, liveAltitude, hygroData.BatteryVoltage, inAscent);
