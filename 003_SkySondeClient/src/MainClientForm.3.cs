@@ -20,7 +20,6 @@ namespace SkySonde_Client
         // Delegate function that updates the plots's data when a new point arrives.
         private void UpdatedOzoneData(SkySonde_Client.Packets.OzoneData ozoneData, double pressure, double altitude)
         {
-            DateTime utcTime = packetProcessor.DateTime;
             TimeSpan elapsedUTCTime = packetProcessor.ElapsedUTCTime;
             // The ascent flag is read once and used for every plot point of this packet, so all of
             // them are filed in the same ascent or descent set.
