@@ -174,8 +174,8 @@ namespace SkySonde_Client.Packets
                     }
 
                     // Calculate the average ascent rate over ascentRateCalcInterval.
-                    AltTime oldestAlt = (AltTime)gpsxAltTimeList[0];
-                    AltTime newestAlt = (AltTime)gpsxAltTimeList[gpsxAltTimeList.Count - 1];
+                    AltTime oldestAlt = gpsxAltTimeList[0];
+                    AltTime newestAlt = gpsxAltTimeList[gpsxAltTimeList.Count - 1];
                     TimeSpan time = newestAlt.time - oldestAlt.time;
                     // If the oldest and newest entries share a timestamp, TotalSeconds is 0 and
                     // the double division gives Infinity or NaN rather than throwing.

@@ -631,40 +631,40 @@ namespace SkySonde_Client.Packets
 
                 // Parse the frost coverage.
                 frostCoverage =
-                    (UInt32)Convert.ToUInt32(packetStr.Substring(i, 6), 16);
+                    Convert.ToUInt32(packetStr.Substring(i, 6), 16);
                 i += 6;
 
                 // Parse the filtered frost coverage.
                 filteredFrostCoverage =
-                    (UInt32)Convert.ToUInt32(packetStr.Substring(i, 6), 16);
+                    Convert.ToUInt32(packetStr.Substring(i, 6), 16);
                 i += 6;
 
                 // Parse the ambient sunlight
                 ambientSunlight =
-                    (UInt32)Convert.ToUInt32(packetStr.Substring(i, 4), 16);
+                    Convert.ToUInt32(packetStr.Substring(i, 4), 16);
                 i += 4;
 
                 // Parse the frostpoint ADC
                 frostpointADC =
-                    (UInt32)Convert.ToUInt32(packetStr.Substring(i, 6), 16);
+                    Convert.ToUInt32(packetStr.Substring(i, 6), 16);
                 i += 6;
 
                 // Parse the counts of the thermistor on the optics block
                 UInt32 opticsBlockTempCounts =
-                    (UInt32)Convert.ToUInt32(packetStr.Substring(i, 4), 16);
+                    Convert.ToUInt32(packetStr.Substring(i, 4), 16);
                 i += 4;
 
                 // Parse the heater pulse widths for the optics block and mirror heaters
                 opticsBlockHeat =
-                    (UInt32)Convert.ToUInt32(packetStr.Substring(i, 4), 16);
+                    Convert.ToUInt32(packetStr.Substring(i, 4), 16);
                 i += 4;
 
                 mirrorHeat =
-                    (UInt32)Convert.ToUInt32(packetStr.Substring(i, 4), 16);
+                    Convert.ToUInt32(packetStr.Substring(i, 4), 16);
                 i += 4;
 
                 // Parse the pressure
-                pressure = (UInt32)Convert.ToUInt32(packetStr.Substring(i, PRESSURE_SIZE * 2), 16) / 10.0;
+                pressure = Convert.ToUInt32(packetStr.Substring(i, PRESSURE_SIZE * 2), 16) / 10.0;
                 i += 4;
 
                 // parse pressure sensor temperature
@@ -679,7 +679,7 @@ namespace SkySonde_Client.Packets
 
                 // Parse battery voltage
                 batteryVoltage =
-                    (UInt32)Convert.ToUInt32(packetStr.Substring(i, 2), 16) / 10.0;
+                    Convert.ToUInt32(packetStr.Substring(i, 2), 16) / 10.0;
                 i += 2;
 
                 // Calculate the temperature of the optics block using the thermistor calibration
@@ -688,7 +688,7 @@ namespace SkySonde_Client.Packets
                 // Counts are mapped to volts over a 1.158 V span, and the divider is solved
                 // against a 5 V supply. For example, 32768 counts gives 0.579 V and about 6.5
                 // kOhm.
-                double ADCVoltage = (double)opticsBlockTempCounts / 65535.0 * ADCConversionConst;
+                double ADCVoltage = opticsBlockTempCounts / 65535.0 * ADCConversionConst;
                 double rThermOB = (49.9e3 / ((5.0 / ADCVoltage) - 1.0));
                 opticsBlockTemperature = 1 / (0.0007 + 0.00028 * Math.Log(rThermOB) +
                     0.000000993007 * Math.Pow((Math.Log(rThermOB)), 3)) - 273.16;
