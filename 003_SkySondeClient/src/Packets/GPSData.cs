@@ -250,12 +250,10 @@ namespace SkySonde_Client.Packets
             const double G = 6.67428e-11; // m3 kg-1 s-2
             const double EARTH_MASS = 5.9736e24; // kg
             const double REFERENCE_EARTH_RADIUS = 6371.0e3; // m
-            double calculatedGravity = 9.7803267714 * (1.0 + 0.00193185138639 * Math.Pow(Math.Sin(latitude * Math.PI / 180), 2)) /
+            return 9.7803267714 * (1.0 + 0.00193185138639 * Math.Pow(Math.Sin(latitude * Math.PI / 180), 2)) /
                 Math.Sqrt(1.0 - 0.00669437999013 * Math.Pow(Math.Sin(latitude * Math.PI / 180), 2)) +
                 ((G * EARTH_MASS) / Math.Pow((REFERENCE_EARTH_RADIUS + altitude), 2) -
                 G * EARTH_MASS / Math.Pow(REFERENCE_EARTH_RADIUS, 2));
-
-            return calculatedGravity;
         }
 
         /// <summary>

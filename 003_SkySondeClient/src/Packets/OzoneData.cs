@@ -151,8 +151,7 @@ namespace SkySonde_Client.Packets
             double pumpFlowrateCorrected = pumpEfficiencyCorrection * Settings.Default.ozonePumpFlowrate * (1.0 + Settings.Default.ozoneRHFlowrateCorrection / 100.0);
             // Cell current minus its background, times pump temperature converted to kelvin, times
             // corrected flow rate.
-            double ozonePP = 0.00043085 * (CellCurrent - Settings.Default.ozoneCellBackground) * (PumpTemperature + 273.15) * pumpFlowrateCorrected;
-            return ozonePP;
+            return 0.00043085 * (CellCurrent - Settings.Default.ozoneCellBackground) * (PumpTemperature + 273.15) * pumpFlowrateCorrected;
         }
 
         private void CalculateTotalColumnOzone(double currentPressure, double currentOzonePartialPressure, double previousPressure, double previousOzonePartialPressure, double previousTotalColumnOzone, double previousTotalColumnOzoneWithExtrapolation)
