@@ -127,8 +127,8 @@ namespace SkySonde_Client
             XmlDocument xmlDoc = new XmlDocument();
             // The relative path resolves against the current working directory. A missing file
             // throws from this constructor, so ProgramSettings cannot be created without it.
-            using var fileMapping = new FileStream(@"pumpEff.xml", FileMode.Open, FileAccess.Read);
-            xmlDoc.Load(fileMapping);
+            using var fileStream = new FileStream(@"pumpEff.xml", FileMode.Open, FileAccess.Read);
+            xmlDoc.Load(fileStream);
             // Every pumpEffCorrection element in the file becomes one entry, in document order.
             // The list is only appended to, never cleared.
             foreach (XmlNode pumpEffCorrectionNode in xmlDoc.GetElementsByTagName("pumpEffCorrection"))
@@ -227,7 +227,7 @@ namespace SkySonde_Client
                 pumpEffCorrectionList.Add(pumpEffCorrection);
             }
 
-            fileMapping.Close();
+            fileStream.Close();
         }
 
         /*These two functions return the text content in the tags*/
@@ -275,9 +275,9 @@ namespace SkySonde_Client
             // Settings are assigned one at a time into Properties.Settings.Default. If a tag is
             // missing or malformed, the exception leaves the earlier fields changed in memory, and
             // the Save below is never reached.
-            using var fileMapping = new FileStream(fileNameWithPath, FileMode.Open, FileAccess.Read);
+            using var fileStream = new FileStream(fileNameWithPath, FileMode.Open, FileAccess.Read);
             XmlDocument xmlDoc = new XmlDocument();
-            xmlDoc.Load(fileMapping);
+            xmlDoc.Load(fileStream);
 
             /*Data reception settings*/
             Properties.Settings.Default.dataSource = GetStringByTagNameStrict(xmlDoc, "dataSource");
@@ -579,7 +579,7 @@ namespace SkySonde_Client
             Properties.Settings.Default.Save();
 
             // Closed before the plugins open the same file by its path.
-            fileMapping.Close();
+            fileStream.Close();
             
             // Every loaded plugin parses the file, enabled or not, while only enabled plugins
             // write to it on save. Plugins get the path and read the file themselves.

@@ -322,8 +322,8 @@ namespace SkySonde_Client.Packets
             // non-positive previous pressure is passed through unchanged, so the chain needs a
             // positive seed. Example: 1000 mb, a 100 m rise and a mean virtual temperature of 288
             // K give about 988.2 mb.
-            double prevPressure, vtavg;
-            prevPressure = previousGeoPotPressure;
+            double newPressure, vtavg;
+            newPressure = previousGeoPotPressure;
             if (previousGeoPotPressure > 0)
             {
                 if (previousAltitude != altitude)
@@ -331,15 +331,15 @@ namespace SkySonde_Client.Packets
                     // Both virtual temperatures use the previous pressure, because the current
                     // pressure is the value being solved for.
                     vtavg = (VirtualTemp(previousGeoPotPressure, previousTemperature, previousHumidity) + VirtualTemp(previousGeoPotPressure, currentTemperature, currentHumidity)) / 2.0;
-                    prevPressure = (previousGeoPotPressure * Math.Exp(-9.80665 * (altitude - previousAltitude) / (287.04 * vtavg)));
+                    newPressure = (previousGeoPotPressure * Math.Exp(-9.80665 * (altitude - previousAltitude) / (287.04 * vtavg)));
                 }
                 else
                 {
-                    prevPressure = previousGeoPotPressure;
+                    newPressure = previousGeoPotPressure;
                 }
             }
 
-            this.pressure = prevPressure;
+            this.pressure = newPressure;
         }
 
         /// <summary>

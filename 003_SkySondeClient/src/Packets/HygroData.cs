@@ -338,15 +338,15 @@ namespace SkySonde_Client.Packets
             double C = 273.15;
             double P0 = 1013.25;
 
-            double temp = 0;
+            double columnWaterGas = 0;
 
             // A NaN, zero or negative mixing ratio adds nothing to the column; NaN in the other
             // inputs still propagates into the total.
             if (currentWaterVaporMixingRatio > 0)
-                temp = C / P0 * currentPressure * currentWaterVaporMixingRatio /
+                columnWaterGas = C / P0 * currentPressure * currentWaterVaporMixingRatio /
                     (currentTemperature + C) * altitudeDifference / 1e6;
 
-            TotalColumnWaterGas = temp + previousTotalColumnWaterGas;
+            TotalColumnWaterGas = columnWaterGas + previousTotalColumnWaterGas;
             TotalColumnWaterLiquid = TotalColumnWaterGas * 1000 * 18.016 / 22400.0;// 22400.0=std m3
         }
 

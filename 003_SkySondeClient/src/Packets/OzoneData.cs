@@ -259,8 +259,8 @@ namespace SkySonde_Client.Packets
                 {
                     // Byte 2 holds the payload size. A size of 8 gives 2 * 8 + 10 = 26 characters,
                     // the only value that passes with the length check above.
-                    int payloadLength = 2 * ExtraCalculations.IntFromMSBHexString(packetStr.Substring(4, 2)) + BATTERY_VOLTAGE_OFFSET;
-                    if (packetStr.Length == payloadLength)
+                    int packetLength = 2 * ExtraCalculations.IntFromMSBHexString(packetStr.Substring(4, 2)) + BATTERY_VOLTAGE_OFFSET;
+                    if (packetStr.Length == packetLength)
                     {
                         // Cell current is expected to be in ampere
                         this.cellCurrent = (Int16)(ExtraCalculations.IntFromMSBHexString(packetStr.Substring(2 * CELL_CURRENT_OFFSET, 2 * CELL_CURRENT_SIZE)));

@@ -193,14 +193,14 @@ namespace RadiosondeParsingLibrary
         /// Each pair of hex characters becomes one byte, and the four bytes are read as a
         /// little-endian float.
         /// </summary>
-        private static float FloatFromLSBHexString(string latStr)
+        private static float FloatFromLSBHexString(string hexStr)
         {
-            byte[] latBytes = new byte[4];
-            latBytes[0] = (byte)ExtraCalculations.IntFromLSBHexString(latStr.Substring(0, 2));
-            latBytes[1] = (byte)ExtraCalculations.IntFromLSBHexString(latStr.Substring(2, 2));
-            latBytes[2] = (byte)ExtraCalculations.IntFromLSBHexString(latStr.Substring(4, 2));
-            latBytes[3] = (byte)ExtraCalculations.IntFromLSBHexString(latStr.Substring(6, 2));
-            return BitConverter.ToSingle(latBytes, 0);
+            byte[] bytes = new byte[4];
+            bytes[0] = (byte)ExtraCalculations.IntFromLSBHexString(hexStr.Substring(0, 2));
+            bytes[1] = (byte)ExtraCalculations.IntFromLSBHexString(hexStr.Substring(2, 2));
+            bytes[2] = (byte)ExtraCalculations.IntFromLSBHexString(hexStr.Substring(4, 2));
+            bytes[3] = (byte)ExtraCalculations.IntFromLSBHexString(hexStr.Substring(6, 2));
+            return BitConverter.ToSingle(bytes, 0);
         }
     }
 }
