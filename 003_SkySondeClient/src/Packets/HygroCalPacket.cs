@@ -180,7 +180,7 @@ namespace SkySonde_Client.Packets
                 }
             }
             else if (hygroPacketType == HYGRO_PACKET_TYPE_CAL_WITH_FIRMWARE_VERSION &&
-                inputPacket.Length == 42)
+                inputPacket.Length == HYGRO_CAL_SIZE_WITH_FIRMWARE_VERSION * 2)
             {
                 // Determine the actual size of the packet by checking to see if XDATA NUM BYTES says
                 // there are more bytes in the packet. If so, calculate the size of the packet
@@ -208,7 +208,7 @@ namespace SkySonde_Client.Packets
                 }
             }
             else if (hygroPacketType == HYGRO2017_PACKET_TYPE_CAL_WITH_FIRMWARE_VERSION &&
-                inputPacket.Length == 72)
+                inputPacket.Length == HYGRO2017_CAL_SIZE_WITH_FIRMWARE_VERSION * 2)
             {
                 // Determine the actual size of the packet by checking to see if XDATA NUM BYTES says
                 // there are more bytes in the packet. If so, calculate the size of the packet

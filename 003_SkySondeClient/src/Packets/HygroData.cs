@@ -622,7 +622,7 @@ namespace SkySonde_Client.Packets
                     return true;
                 }
             }
-            else if (hygroPacketType == HYGRO2018_PACKET_TYPE_DATA && packetStr.Length == 62)
+            else if (hygroPacketType == HYGRO2018_PACKET_TYPE_DATA && packetStr.Length == HYGRO2018_SIZE * 2)
             {
                 // i is a hex-character index; 12 corresponds to byte 6. This layout has no XDATA
                 // length check and no low-sunlight field, so lowSunlight stays NaN. The fields use

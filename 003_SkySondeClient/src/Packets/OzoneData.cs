@@ -255,11 +255,11 @@ namespace SkySonde_Client.Packets
 
             if (type == 1)
             {
-                if (packetStr.Length == 26)
+                if (packetStr.Length == OZONE_SIZE * 2)
                 {
                     // Byte 2 holds the payload size. A size of 8 gives 2 * 8 + 10 = 26 characters,
                     // the only value that passes with the length check above.
-                    int packetLength = 2 * ExtraCalculations.IntFromMSBHexString(packetStr.Substring(4, 2)) + BATTERY_VOLTAGE_OFFSET;
+                    int packetLength = 2 * ExtraCalculations.IntFromMSBHexString(packetStr.Substring(XDATA_NUM_BYTES_OFFSET * 2, XDATA_NUM_BYTES_SIZE * 2)) + BATTERY_VOLTAGE_OFFSET;
                     if (packetStr.Length == packetLength)
                     {
                         // Cell current is expected to be in ampere
@@ -295,14 +295,14 @@ namespace SkySonde_Client.Packets
             }
             else if (type == 3)
             {
-                if (packetStr.Length == 30)
+                if (packetStr.Length == OZONE_X1_SIZE * 2)
                 {
                     // Cell current is expected to be in ampere
                     this.cellCurrent = (Int16)(ExtraCalculations.IntFromMSBHexString(packetStr.Substring(2 * CELL_CURRENT_OFFSET, 2 * CELL_CURRENT_SIZE)));
                     this.cellCurrent /= 1000;
 
                     // Pump temperature is expected to be in deg C
-                    this.pumpTemperature = (Int16)(ExtraCalculations.IntFromMSBHexString(packetStr.Substring(14, 4)));
+                    this.pumpTemperature = (Int16)(ExtraCalculations.IntFromMSBHexString(packetStr.Substring(2 * PUMP_TEMPERATURE_OFFSET, 2 * PUMP_TEMPERATURE_SIZE)));
                     this.pumpTemperature /= 100;
 
                     this.pumpCurrent = (ExtraCalculations.IntFromMSBHexString(packetStr.Substring(2 * PUMP_CURRENT_OFFSET, 2 * PUMP_CURRENT_SIZE)));
