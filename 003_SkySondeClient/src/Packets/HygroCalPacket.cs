@@ -155,7 +155,7 @@ namespace SkySonde_Client.Packets
             this.ClearData();
 
             if (hygroPacketType == HYGRO_PACKET_TYPE_CAL &&
-                inputPacket.Length == HYGRO2017_CAL_SIZE_WITH_FIRMWARE_VERSION)
+                inputPacket.Length == HYGRO_CAL_SIZE * 2)
             {
                 // Determine the actual size of the packet by checking to see if XDATA NUM BYTES says
                 // there are more bytes in the packet. If so, calculate the size of the packet
@@ -164,14 +164,14 @@ namespace SkySonde_Client.Packets
                 // occupies the 3rd byte of the packet (with index 2).
                 int actualPacketLength = 2 * ExtraCalculations.IntFromMSBHexString(
                     inputPacket.Substring(XDATA_NUM_BYTES_OFFSET * 2,
-                    XDATA_NUM_BYTES_SIZE * 2)) + CAL_45_OFFSET;
+                    XDATA_NUM_BYTES_SIZE * 2)) + 10;
 
                 // Fields are filled only when the XDATA byte count agrees with the string length;
                 // otherwise the cleared values remain.
                 if (inputPacket.Length == actualPacketLength)
                 {
                     mirrorNumber = ExtraCalculations.IntFromMSBHexString
-                        (inputPacket.Substring(CAL_79_OFFSET, CAL_79_SIZE));
+                        (inputPacket.Substring(MIRROR_NUMBER_OFFSET * 2, MIRROR_NUMBER_SIZE * 2));
                     cal0 = ExtraCalculations.IntFromMSBHexString(inputPacket.Substring(CAL_0_OFFSET * 2, CAL_0_SIZE * 2));
                     cal45 = ExtraCalculations.IntFromMSBHexString(inputPacket.Substring(CAL_45_OFFSET * 2, CAL_45_SIZE * 2));
                     cal79 = ExtraCalculations.IntFromMSBHexString(inputPacket.Substring(CAL_79_OFFSET * 2, CAL_79_SIZE * 2));
@@ -189,12 +189,12 @@ namespace SkySonde_Client.Packets
                 // occupies the 3rd byte of the packet (with index 2).
                 int actualPacketLength = 2 * ExtraCalculations.IntFromMSBHexString(
                     inputPacket.Substring(XDATA_NUM_BYTES_OFFSET * 2,
-                    XDATA_NUM_BYTES_SIZE * 2)) + CAL_45_OFFSET;
+                    XDATA_NUM_BYTES_SIZE * 2)) + 10;
 
                 if (inputPacket.Length == actualPacketLength)
                 {
                     mirrorNumber = ExtraCalculations.IntFromMSBHexString
-                        (inputPacket.Substring(CAL_79_OFFSET, CAL_79_SIZE));
+                        (inputPacket.Substring(MIRROR_NUMBER_OFFSET * 2, MIRROR_NUMBER_SIZE * 2));
                     cal0 = ExtraCalculations.IntFromMSBHexString(inputPacket.Substring(
                         CAL_0_OFFSET * 2, CAL_0_SIZE * 2));
                     cal45 = ExtraCalculations.IntFromMSBHexString(inputPacket.
@@ -217,7 +217,7 @@ namespace SkySonde_Client.Packets
                 // occupies the 3rd byte of the packet (with index 2).
                 int actualPacketLength = 2 * ExtraCalculations.IntFromMSBHexString(
                     inputPacket.Substring(XDATA_NUM_BYTES_OFFSET * 2,
-                    XDATA_NUM_BYTES_SIZE * 2)) + CAL_45_OFFSET;
+                    XDATA_NUM_BYTES_SIZE * 2)) + 10;
 
                 if (inputPacket.Length == actualPacketLength)
                 {
@@ -251,8 +251,8 @@ namespace SkySonde_Client.Packets
                     i += VERSION_MAJOR_SIZE * 2;
 
                     versionMinor = ExtraCalculations.IntFromMSBHexString(
-                        inputPacket.Substring(i, VERSION_MINOR_SIZE));
-                    i += VERSION_MINOR_SIZE;
+                        inputPacket.Substring(i, 2));
+                    i += 2;
 
                     // Each uint is read back as the IEEE 754 single with the same bits and then
                     // widened to double. For example, 0x3F800000 becomes 1.0.

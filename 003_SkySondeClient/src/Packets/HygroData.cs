@@ -627,7 +627,7 @@ namespace SkySonde_Client.Packets
                 // i is a hex-character index; 12 corresponds to byte 6. This layout has no XDATA
                 // length check and no low-sunlight field, so lowSunlight stays NaN. The fields use
                 // 58 of the 62 characters.
-                int i = LOW_SUNLIGHT_OFFSET;
+                int i = FROST_COVERAGE_OFFSET * 2;
 
                 // Parse the frost coverage.
                 frostCoverage =

@@ -244,7 +244,7 @@ namespace SkySonde_Client.Packets
 
             // Only this minimum is checked before reading the type byte. Exact lengths are checked
             // per type below.
-            if (packetStr.Length < BATTERY_VOLTAGE_OFFSET)
+            if (packetStr.Length < 10)
             {
                 ErrorStatusHandler.ReportStatus("Warning: ozone packet has too few bytes");
                 return false;
@@ -259,7 +259,7 @@ namespace SkySonde_Client.Packets
                 {
                     // Byte 2 holds the payload size. A size of 8 gives 2 * 8 + 10 = 26 characters,
                     // the only value that passes with the length check above.
-                    int packetLength = 2 * ExtraCalculations.IntFromMSBHexString(packetStr.Substring(XDATA_NUM_BYTES_OFFSET * 2, XDATA_NUM_BYTES_SIZE * 2)) + BATTERY_VOLTAGE_OFFSET;
+                    int packetLength = 2 * ExtraCalculations.IntFromMSBHexString(packetStr.Substring(XDATA_NUM_BYTES_OFFSET * 2, XDATA_NUM_BYTES_SIZE * 2)) + 10;
                     if (packetStr.Length == packetLength)
                     {
                         // Cell current is expected to be in ampere
