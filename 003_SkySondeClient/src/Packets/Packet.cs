@@ -39,7 +39,7 @@ namespace SkySonde_Client.Packets
             int offset = 0;
             while (str.Length >= 2)
             {
-                int adder = (byte)(Byte.Parse(str.Substring(0, 2), System.Globalization.NumberStyles.HexNumber));
+                int adder = Byte.Parse(str.Substring(0, 2), System.Globalization.NumberStyles.HexNumber);
                 adder = adder << offset;
                 val = val | adder;
                 offset = offset + 8;
